@@ -479,7 +479,7 @@ namespace InstallerUI.ViewModel
                 });
                 if (this.bootstrapper.Command.Display == Display.Embedded)
                 {
-                    engine.SendEmbeddedProgress(ea.OverallPercentage, this.GlobalProgress);
+                    engine.SendEmbeddedProgress(ea.ProgressPercentage, this.GlobalProgress);
                 }
                 ea.Result = Result.Ok;
             };
