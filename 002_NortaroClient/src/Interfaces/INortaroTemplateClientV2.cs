@@ -1,4 +1,3 @@
-using Nortaro.Client.v2;
 using System;
 using System.Collections.Generic;
 using System.Threading;
