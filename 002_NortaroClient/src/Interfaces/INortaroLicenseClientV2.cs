@@ -163,7 +163,7 @@ namespace Nortaro.Client.Interfaces
         /// <param name="page">Page number.</param>
         /// <param name="page_size">Page size.</param>
         /// <returns></returns>
-        Task<ApiResponse<ICollection<DeviceLicenseAssignmentDto>>> GetLicenseAssignmentsAsync(Guid license_id, DevicesSortEnum? sort_option = null, bool? descending = null, bool? include_analytical_heartbeats = null, IEnumerable<string> operating_systems = null, IEnumerable<string> version_number = null, int? page = null, int? page_size = null);
+        Task<ApiResponse<ICollection<DeviceLicenseAssignmentDto>>> GetLicenseAssignmentsAsync(Guid license_id, DevicesSortEnum? sort_option, bool? descending, bool? include_analytical_heartbeats, IEnumerable<string> operating_systems, IEnumerable<string> version_number, int? page, int? page_size);
 
         /// <summary>
         /// Get assignments of a user.
