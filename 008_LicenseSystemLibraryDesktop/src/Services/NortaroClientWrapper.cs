@@ -50,7 +50,7 @@ namespace LicenseSystemLibrary.Desktop.Services
         {
             return await ResilienceHelper.ExecuteWithRetryAsync(async () =>
             {
-                return await _client.License.GetLicenseAssignmentsAsync(licenseId).ConfigureAwait(false);
+                return await _client.License.GetLicenseAssignmentsAsync(licenseId, null, null, null, null, null, null, null).ConfigureAwait(false);
             });
         }
 
