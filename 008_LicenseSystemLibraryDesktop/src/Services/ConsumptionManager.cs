@@ -37,7 +37,7 @@ namespace LicenseSystemLibrary.Desktop.Services
             {
                 if (_userConsumptions[userId].Any(c => c.LimitationId == consumption.LimitationId))
                 {
-                    return;
+                    continue;
                 }
 
                 _userConsumptions[userId].Add(consumption);
