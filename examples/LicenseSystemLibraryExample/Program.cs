@@ -46,18 +46,6 @@ var licenseInfo = new LicenseInfoDto { License_key = "EXAMPLE-KEY", Product_id =
 Print("ValidateLicenseFile", service.ValidateLicenseFile());
 Print("ValidateActivationFile", service.ValidateActivationFile(licenseInfo));
 Print("VerifyOfflineLicense", service.VerifyOfflineLicense());
-try
-{
-    Console.WriteLine($"GetActivationFileRequestUrl: {service.GetActivationFileRequestUrl(licenseInfo)}");
-}
-catch (Exception ex)
-{
-    Console.WriteLine($"GetActivationFileRequestUrl: {ex.GetType().Name}: {ex.Message}");
-}
-
-// The same two checks with a client id given, as ILicenseManager lets a caller do.
-var licenseManager = container.Resolve<ILicenseManager>();
-Print("ILicenseManager.ValidateActivationFile(example-client)", licenseManager.ValidateActivationFile(licenseInfo, "example-client"));
-Console.WriteLine($"ILicenseManager.BuildActivationFileRequestUrl(example-client): {licenseManager.BuildActivationFileRequestUrl(licenseInfo, "example-client")}");
+Console.WriteLine($"GetActivationFileRequestUrl: {service.GetActivationFileRequestUrl(licenseInfo)}");
 
 static void Print(string call, LicenseValidationResultDto result) => Console.WriteLine($"{call}: {result.StatusCode} {result.Message}");

@@ -23,8 +23,7 @@ public class NortaroServiceTests
 
     /// <summary>
     /// The library as RegisterLicenseSystemLibrary joins it. The signature key is the public half
-    /// of a key made here, whose private half signs nothing. The client id that the service asks
-    /// the machine for (System.Management, which throws on Linux) is given instead.
+    /// of a key made here, whose private half signs nothing.
     /// </summary>
     private IContainer Container(string baseUrl)
     {
@@ -41,15 +40,7 @@ public class NortaroServiceTests
             Exponent = Convert.ToBase64String(key.Exponent!),
             AppDataFolder = _folder
         });
-        builder.RegisterDecorator<IClientManager>((_, _, inner) => new GivenClientId(inner));
         return builder.Build();
-    }
-
-    private sealed class GivenClientId(IClientManager inner) : IClientManager
-    {
-        public string EnsureClientId(string clientId) => string.IsNullOrEmpty(clientId) ? GetClientId() : clientId;
-        public string GetClientId() => "client-1";
-        public Task<Guid> EnsureClientIsActivated(LicenseDto licenseToUse, string clientId) => inner.EnsureClientIsActivated(licenseToUse, clientId);
     }
 
     private static Entitlements Export() => new() { Features = new List<string> { "Export" }, Limitations = new List<string>() };
@@ -134,13 +125,14 @@ public class NortaroServiceTests
     }
 
     [Fact]
-    public void GetActivationFileRequestUrl_points_at_the_server_with_the_license_and_client()
+    public void GetActivationFileRequestUrl_points_at_the_server_with_the_license_and_the_fallback_client_id()
     {
         using var container = Container("http://127.0.0.1:5080/");
 
         var url = container.Resolve<INortaroService>().GetActivationFileRequestUrl(new LicenseInfoDto { License_key = "KEY 1" });
 
-        Assert.Equal($"http://127.0.0.1:5080/api/v2/isv/{IsvId}/provisioning/activations/offline?product_id={ProductId}&license_key=KEY%201&file_name=LicenseActivation&client_id=client-1",
+        // WMI can't answer here, so the client id is a new one marked as a fallback.
+        Assert.Matches($"^http://127.0.0.1:5080/api/v2/isv/{IsvId}/provisioning/activations/offline\\?product_id={ProductId}&license_key=KEY%201&file_name=LicenseActivation&client_id=[0-9a-f-]{{36}}-fallback$",
             url.AbsoluteUri);
     }
 

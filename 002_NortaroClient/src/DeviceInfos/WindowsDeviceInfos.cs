@@ -1,11 +1,13 @@
+using System;
 using System.Linq;
 using System.Management;
+using System.Runtime.CompilerServices;
 
 namespace Nortaro.Client.DeviceInfos
 {
     /// <summary>
     /// Identifies the machine through WMI. Where WMI can't answer, a ManagementException is
-    /// thrown; on systems without WMI, System.Management throws PlatformNotSupportedException.
+    /// thrown, on systems without WMI too.
     /// </summary>
     public static class WindowsDeviceInfos
     {
@@ -16,6 +18,10 @@ namespace Nortaro.Client.DeviceInfos
         {
             get
             {
+                // Off Windows, System.Management refuses every call, its exception's constructors
+                // included, so the exception is made without one.
+                if (!OperatingSystem.IsWindows())
+                    throw (ManagementException)RuntimeHelpers.GetUninitializedObject(typeof(ManagementException));
                 using (var searcher = new ManagementObjectSearcher("SELECT UUID FROM Win32_ComputerSystemProduct"))
                 using (var products = searcher.Get())
                 {
