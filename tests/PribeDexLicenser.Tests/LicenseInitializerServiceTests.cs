@@ -12,7 +12,7 @@ public class LicenseInitializerServiceTests
 {
     /// <summary>
     /// The public key is no one's (nothing signed passes it) and nothing listens at the address.
-    /// On Linux the library refuses before asking: its machine id needs Windows.
+    /// The check finds no licence.
     /// </summary>
     [Fact]
     public async Task The_licence_library_started_with_the_users_settings_refuses_the_check()
@@ -34,7 +34,7 @@ public class LicenseInitializerServiceTests
         var result = await container.Resolve<ILicenseService>().CheckLicense("user-1", new Entitlements { Features = ["Struct3D"], Limitations = ["Seat"] });
 
         Assert.True(initializer.IsLicenseServiceInitialized);
-        Assert.Equal(500, result.StatusCode);
+        Assert.Equal((404, "No licenses found."), (result.StatusCode, result.Message));
         Assert.Empty(result.Limitations);
     }
 }
