@@ -59,7 +59,7 @@ namespace Mailer
             {   
                 DecorateQuotation qt = (x) => $"\"{x}\"";
 
-                Process extProcess = Process.Start(new ProcessStartInfo(Path.Combine(new Uri(Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().CodeBase)).LocalPath, "7zr.exe"), 
+                Process extProcess = Process.Start(new ProcessStartInfo(Path.Combine(Path.GetDirectoryName(new Uri(System.Reflection.Assembly.GetExecutingAssembly().CodeBase).LocalPath), "7zr.exe"), 
                     "a" + " " + qt(sPathDestination) + " " + qt(sPathSource))
                 {
                     CreateNoWindow = true,

@@ -55,20 +55,23 @@ namespace Mailer.Tests
             }
             try
             {
-                using (var dialog = OpenDialog(run, new List<AttachedFile>()))
+                UiThread.Run(() =>
                 {
-                    Assert.Equal("NullReferenceException in Model.Save", Find<TextBox>(dialog, "Mailer_textBox_ErrorInfo").Text);
-                    Assert.Equal("Jane Doe", Find<TextBox>(dialog, "Mailer_textBox_USERNAME").Text);
-                    Assert.Equal("+46 123", Find<TextBox>(dialog, "Mailer_textBox_TELEPHONE").Text);
-                    Assert.Equal("jane@example.com", Find<TextBox>(dialog, "Mailer_textBox_EMAILADDRESS").Text);
-                    var updateLink = Find<LinkLabel>(dialog, "updateLink");
-                    Assert.True(updateLink.Visible);
-                    Assert.Contains("97.2", updateLink.Text);
+                    using (var dialog = OpenDialog(run, new List<AttachedFile>()))
+                    {
+                        Assert.Equal("NullReferenceException in Model.Save", Find<TextBox>(dialog, "Mailer_textBox_ErrorInfo").Text);
+                        Assert.Equal("Jane Doe", Find<TextBox>(dialog, "Mailer_textBox_USERNAME").Text);
+                        Assert.Equal("+46 123", Find<TextBox>(dialog, "Mailer_textBox_TELEPHONE").Text);
+                        Assert.Equal("jane@example.com", Find<TextBox>(dialog, "Mailer_textBox_EMAILADDRESS").Text);
+                        var updateLink = Find<LinkLabel>(dialog, "updateLink");
+                        Assert.True(updateLink.Visible);
+                        Assert.Contains("97.2", updateLink.Text);
 
-                    var sameVersion = new webVersionIni(new TestRun().Ini);
-                    dialog.SetUpdateLink(ref sameVersion);
-                    Assert.False(updateLink.Visible);
-                }
+                        var sameVersion = new webVersionIni(new TestRun().Ini);
+                        dialog.SetUpdateLink(ref sameVersion);
+                        Assert.False(updateLink.Visible);
+                    }
+                });
             }
             finally
             {
@@ -82,52 +85,58 @@ namespace Mailer.Tests
             Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "PRIBEDEX"));
             var run = new TestRun();
             var dump = run.MakeFile("crash.dmp", 10);
-            using (var dialog = OpenDialog(run, new List<AttachedFile> { new AttachedFile(dump, false, true) }))
+            UiThread.Run(() =>
             {
-                Find<TextBox>(dialog, "Mailer_textBox_REPORTDETAIL").Text = "saving the model";
-                Find<Button>(dialog, "Mailer_Button_VIEWDETAILS").PerformClick();
+                using (var dialog = OpenDialog(run, new List<AttachedFile> { new AttachedFile(dump, false, true) }))
+                {
+                    Find<TextBox>(dialog, "Mailer_textBox_REPORTDETAIL").Text = "saving the model";
+                    Find<Button>(dialog, "Mailer_Button_VIEWDETAILS").PerformClick();
 
-                var preview = (string)typeof(FormErrorReportDlg).GetField("previewLogPath", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
-                var text = File.ReadAllText(preview);
-                Assert.Contains("Error: NullReferenceException in Model.Save", text);
-                Assert.Contains("saving the model", text);
-                Assert.Contains(dump, text);
-                Assert.Contains("System Information", text);
-                Assert.Contains("Original_LogFile::" + Environment.NewLine + "log of the crashed run", text);
-            }
+                    var preview = (string)typeof(FormErrorReportDlg).GetField("previewLogPath", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+                    var text = File.ReadAllText(preview);
+                    Assert.Contains("Error: NullReferenceException in Model.Save", text);
+                    Assert.Contains("saving the model", text);
+                    Assert.Contains(dump, text);
+                    Assert.Contains("System Information", text);
+                    Assert.Contains("Original_LogFile::" + Environment.NewLine + "log of the crashed run", text);
+                }
+            });
         }
 
         [Fact]
         public void Send_AsksForConsentAndDoesNothingWhenItIsRefused()
         {
             var run = new TestRun();
-            using (var dialog = OpenDialog(run, new List<AttachedFile>()))
+            UiThread.Run(() =>
             {
-                bool sendStarted = false;
-                dialog.OnSendStart += (settings, progress, close) => { sendStarted = true; return Task.FromResult(0); };
-                bool consentAsked = false;
-                var timer = new Timer { Interval = 100 };
-                timer.Tick += (sender, e) =>
+                using (var dialog = OpenDialog(run, new List<AttachedFile>()))
                 {
-                    foreach (Form form in Application.OpenForms)
+                    bool sendStarted = false;
+                    dialog.OnSendStart += (settings, progress, close) => { sendStarted = true; return Task.FromResult(0); };
+                    bool consentAsked = false;
+                    var timer = new Timer { Interval = 100 };
+                    timer.Tick += (sender, e) =>
                     {
-                        if (form is Mailer.resource.GDPRDlg)
+                        foreach (Form form in Application.OpenForms)
                         {
-                            timer.Stop();
-                            consentAsked = true;
-                            Find<Button>(form, "Mailer_Button_NO").PerformClick();
-                            return;
+                            if (form is Mailer.resource.GDPRDlg)
+                            {
+                                timer.Stop();
+                                consentAsked = true;
+                                Find<Button>(form, "Mailer_Button_NO").PerformClick();
+                                return;
+                            }
                         }
-                    }
-                };
-                timer.Start();
+                    };
+                    timer.Start();
 
-                Find<Button>(dialog, "Mailer_Button_SENDMAIL").PerformClick();
+                    Find<Button>(dialog, "Mailer_Button_SENDMAIL").PerformClick();
 
-                Assert.True(consentAsked);
-                Assert.False(sendStarted);
-                Assert.True(Find<Button>(dialog, "Mailer_Button_SENDMAIL").Visible);
-            }
+                    Assert.True(consentAsked);
+                    Assert.False(sendStarted);
+                    Assert.True(Find<Button>(dialog, "Mailer_Button_SENDMAIL").Visible);
+                }
+            });
         }
     }
 }

@@ -1,7 +1,14 @@
 using System;
+using System.Collections.Concurrent;
 using System.IO;
 using System.Linq;
+using System.Runtime.ExceptionServices;
+using System.Threading;
 using Mailer;
+using Xunit;
+
+// The dialog tests look the open forms up by type: one test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Mailer.Tests
 {
@@ -36,6 +43,37 @@ namespace Mailer.Tests
         public ProgramArgument Arguments(params string[] more)
         {
             return new ProgramArgument(Args(more));
+        }
+    }
+
+    /// <summary>
+    /// Mono's WinForms posts every await's continuation to the thread that made its first control,
+    /// so all that touches forms runs on this one thread, as in the program.
+    /// </summary>
+    static class UiThread
+    {
+        static readonly BlockingCollection<Action> work = new BlockingCollection<Action>();
+
+        static UiThread()
+        {
+            var thread = new Thread(() => { foreach (var action in work.GetConsumingEnumerable()) action(); }) { IsBackground = true };
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+        }
+
+        public static void Run(Action action)
+        {
+            Exception error = null;
+            var done = new ManualResetEventSlim();
+            work.Add(() =>
+            {
+                try { action(); }
+                catch (Exception e) { error = e; }
+                finally { done.Set(); }
+            });
+            Assert.True(done.Wait(TimeSpan.FromMinutes(3)), "the dialog did not close");
+            if (error != null)
+                ExceptionDispatchInfo.Capture(error).Throw();
         }
     }
 }
