@@ -52,6 +52,8 @@ namespace listtoexcel
 
         static void Main(string[] args)
         {
+            Application app = null;
+            Workbook book = null;
             try
             {
                 var arguments = ParseArguments(args);
@@ -75,17 +77,16 @@ namespace listtoexcel
                 var combindex = int.Parse(arguments[argDataIndex]);
 
                 var destFile = file + "." + ext;
-                if (string.IsNullOrEmpty(destFile) || string.IsNullOrEmpty(pathFile))
+                if (string.IsNullOrEmpty(file) || string.IsNullOrEmpty(pathFile))
                     throw new Exception("Missing file");
 
                 bool useTemplate = !string.IsNullOrEmpty(template);
 
-                var app = (Application)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
+                app = (Application)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
                 if (app == null)
                     throw new Exception("You must have Microsoft Excel installed to use this function");
                 app.Visible = false;
 
-                Workbook book;
                 Sheets sheets;
                 Worksheet filterSheet = null;
 
@@ -259,11 +260,6 @@ namespace listtoexcel
                 if (filterSheet != null)
                     filterSheet.Delete();
 
-                // An existing target file is removed first so SaveAs does not stop on an overwrite
-                // prompt.
-                if (File.Exists(destFile))
-                    File.Delete(destFile);
-
                 var extTable = new Dictionary<string, XlFileFormat>
                 {
                     {"xlsx", XlFileFormat.xlOpenXMLWorkbook},
@@ -274,6 +270,11 @@ namespace listtoexcel
                 // once the work is done.
                 if (!extTable.ContainsKey(ext))
                     throw new Exception("Unsupported file extension: " + ext);
+
+                // An existing target file is removed first so SaveAs does not stop on an overwrite
+                // prompt; only a supported extension gets this far, so a failed run keeps it.
+                if (File.Exists(destFile))
+                    File.Delete(destFile);
 
                 book.SaveAs(destFile, extTable[ext], Type.Missing, Type.Missing, Type.Missing, Type.Missing,
                     XlSaveAsAccessMode.xlNoChange, Type.Missing, Type.Missing, Type.Missing, Type.Missing,
@@ -290,6 +291,13 @@ namespace listtoexcel
             catch (Exception ex)
             {
                 Console.WriteLine(ex.Message);
+                // The hidden Excel is ended with the unsaved workbook, so no process is left behind.
+                if (app != null)
+                {
+                    if (book != null)
+                        book.Close(false);
+                    app.Quit();
+                }
                 Environment.Exit(1);
             }
         }

@@ -109,7 +109,7 @@ namespace Microsoft.Office.Interop.Excel
             return target;
         }
 
-        public void Close()
+        public void Close(object SaveChanges = null)
         {
             book.Close();
         }

@@ -112,10 +112,11 @@ namespace listtoexcel.Tests
 		}
 
 		[Fact]
-		public void Main_EndsWithExitCode1OnAnUnsupportedExtension()
+		public void Main_EndsWithExitCode1OnAnUnsupportedExtension_KeepingTheOldFile()
 		{
 			string folder;
 			var list = WriteTables(out folder, "Forces\nbeam\tFx\n");
+			File.WriteAllText(Path.Combine(folder, "book.ods"), "old");
 			var run = Process.Start(new ProcessStartInfo("mono", "\"" + Exe + "\" /file:" + Path.Combine(folder, "book")
 				+ " /ext:ods /pf:" + list + " /show:0 /tabpos:0 /combindex:0") { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
 			var output = run.StandardOutput.ReadToEnd() + run.StandardError.ReadToEnd();
@@ -123,7 +124,7 @@ namespace listtoexcel.Tests
 
 			Assert.Equal(1, run.ExitCode);
 			Assert.Equal("Unsupported file extension: ods", output.Trim());
-			Assert.False(File.Exists(Path.Combine(folder, "book.ods")));
+			Assert.Equal("old", File.ReadAllText(Path.Combine(folder, "book.ods")));
 		}
 	}
 }
