@@ -1,3 +1,4 @@
+using System.Net;
 using System.Net.Http;
 using LicenseSystemLibrary.Desktop;
 using LicenseSystemLibrary.Desktop.Services;
@@ -32,6 +33,9 @@ public class ResilienceHelperTests
         var recovered = await Run(Status(503), Throw(new HttpRequestException("Connection refused (127.0.0.1:1)")), Status(200));
         Assert.Equal(("200", 3), (recovered.Response.Result, recovered.Attempts));
 
+        var unavailable = await Run(Throw(new HttpRequestException("Service Unavailable", null, HttpStatusCode.ServiceUnavailable)), Status(200));
+        Assert.Equal(("200", 2), (unavailable.Response?.Result, unavailable.Attempts));
+
         var throttled = await Run(Status(429), Status(500), Status(504), Status(200));
         Assert.IsType<TransientApiResponseException>(throttled.Thrown);
         Assert.Equal(3, throttled.Attempts);
@@ -54,6 +58,13 @@ public class ResilienceHelperTests
         var fault = await Run(Throw(new InvalidOperationException()), Status(200));
         Assert.IsType<InvalidOperationException>(fault.Thrown);
         Assert.Equal(1, fault.Attempts);
+    }
+
+    [Fact]
+    public async Task An_answer_that_comes_after_the_timeout_is_kept()
+    {
+        var late = await Run(() => { Thread.Sleep(5200); return Status(200)(); });
+        Assert.Equal(("200", 1), (late.Response?.Result, late.Attempts));
     }
 
     [Fact]

@@ -10,7 +10,7 @@ namespace LicenseSystemLibrary.Desktop.Services
     /// </summary>
     public static class ResilienceHelper
     {
-        private static readonly Random Jitter = new Random();
+        private static readonly Random Jitter = Random.Shared;
         /// <summary>
         /// Retries after the first try, so at most three attempts are made.
         /// </summary>
@@ -42,7 +42,7 @@ namespace LicenseSystemLibrary.Desktop.Services
                     var result = await operation(linkedCts.Token).ConfigureAwait(false);
                     
                     // Check if the original token was cancelled after executing
-                    linkedCts.Token.ThrowIfCancellationRequested();
+                    cancellationToken.ThrowIfCancellationRequested();
                     
                     // Check if the result represents a transient HTTP error
                     if (IsTransientResult(result))
@@ -67,7 +67,7 @@ namespace LicenseSystemLibrary.Desktop.Services
                         return CreateErrorResponse<T>(message, 500, new TimeoutException(message));
                     }
                 }
-                catch (OperationCanceledException ex)
+                catch (OperationCanceledException ex) when (cancellationToken.IsCancellationRequested)
                 {
                     // User cancellation
                     return CreateErrorResponse<T>("The operation was canceled.", 500, ex);
@@ -94,7 +94,7 @@ namespace LicenseSystemLibrary.Desktop.Services
         }
 
         /// <summary>
-        /// This overload ignores the linked token, so the timeout stops waiting but does not cancel
+        /// This overload ignores the linked token, so the timeout neither stops waiting nor cancels
         /// the operation itself.
         /// </summary>
         public static Task<T> ExecuteWithRetryAsync<T>(Func<Task<T>> operation) => 
@@ -118,7 +118,9 @@ namespace LicenseSystemLibrary.Desktop.Services
             if (statusProp is int code)
                 return code;
                 
-            // Covers non-int status values such as enums or strings whose text is numeric.
+            // Covers non-int status values: enums by their value, strings whose text is numeric.
+            if (statusProp is Enum)
+                return Convert.ToInt32(statusProp);
             if (statusProp != null && int.TryParse(statusProp.ToString(), out var parsedCode))
                 return parsedCode;
                 
