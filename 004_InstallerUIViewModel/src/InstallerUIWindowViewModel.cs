@@ -169,7 +169,7 @@ namespace InstallerUI.ViewModel
                         this.IsCancelled = (MessageBoxResult.Yes == MessageBox.Show(interactionService.GetMainWindow(), interactionService.GetResourceString("lang_id_msgStatus30"), "FEM-Design", MessageBoxButton.YesNo, MessageBoxImage.Hand));
                     }
                 },
-                () => this.Status != InstallationStatus.Applying
+                () => this.Status == InstallationStatus.Applying
             );
 
             // Finish is available after success, when a newer version was detected, whenever
@@ -473,6 +473,8 @@ namespace InstallerUI.ViewModel
                 this.LogEvent("ExecuteProgress");
                 if (this.IsCancelled)
                     ea.Result = Result.Cancel;
+                else
+                    ea.Result = Result.Ok;
                 interactionService.RunOnUIThread(() => {
                     this.LocalProgress = ea.ProgressPercentage;
                     this.GlobalProgress = ea.OverallPercentage;
@@ -481,7 +483,6 @@ namespace InstallerUI.ViewModel
                 {
                     engine.SendEmbeddedProgress(ea.ProgressPercentage, this.GlobalProgress);
                 }
-                ea.Result = Result.Ok;
             };
 
             // These three callbacks, together with Error, carry the user's cancel to the engine:
@@ -960,7 +961,10 @@ namespace InstallerUI.ViewModel
             this.TextBoxFolderPath = interactionService.GetBurnVariable(BurnBundleInstallDirectoryVariable);
 
             string culture = interactionService.GetBurnVariable(BurnBundle_Install_ProductCulture);
-            this.Install_ProductCulture = culture;
+            if (culture.Length > 0)
+            {
+                this.Install_ProductCulture = culture;
+            }
 
             string licenseSystemStringFromKey = interactionService.GetBurnVariable(BurnBundle_Install_LicenseSystem);
 
@@ -974,7 +978,7 @@ namespace InstallerUI.ViewModel
             ParseCommandLine(culture, licenseSystemStringFromKey, ref licenseSystemStringFromCommandLine);
 
             
-            if(Install_ProductCulture.Length==0)
+            if(String.IsNullOrEmpty(Install_ProductCulture))
             { 
                 string productRegistryKey = interactionService.GetBurnVariable(BurnBundle_Install_ProductRegistryKey);
                 string productRegistryKeyProductCulture = interactionService.GetBurnVariable(BurnBundle_Install_ProductRegistryKeyProductCulture);
