@@ -150,13 +150,15 @@ namespace Mailer
         {
             try
             {
-                RegistryKey regKey = Microsoft.Win32.Registry.LocalMachine.CreateSubKey("SOFTWARE\\PRIBEDEX\\FEM-Design " + FDMajorverNo.ToString());
-                string result = regKey.GetValue("update_disabled").ToString();
+                using (RegistryKey regKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE\\PRIBEDEX\\FEM-Design " + FDMajorverNo.ToString()))
+                {
+                    string result = regKey.GetValue("update_disabled").ToString();
 
-                if (result == "1")//if update is disabled
-                    return true;
-                else
-                    return false;
+                    if (result == "1")//if update is disabled
+                        return true;
+                    else
+                        return false;
+                }
             }
             catch (Exception) { return false; }
         }

@@ -161,8 +161,10 @@ namespace Mailer
         {
             try
             {
-                // Ports 587 and 465 switch on TLS. Any other port sends without it.
-                bool ssl = (serversettings.Port == 587 || serversettings.Port == 465);
+                // Port 587 switches on TLS. Any other port sends without it. A server on 465 waits
+                // for implicit TLS, which SmtpClient can't speak, so it isn't tried.
+                if (serversettings.Port == 465) return false;
+                bool ssl = (serversettings.Port == 587);
                 SmtpClient client = new SmtpClient(serversettings.Host, serversettings.Port) { EnableSsl = ssl };
                 // The sender is replaced by the server's own account name.
                 message_.From = new MailAddress(serversettings.UserName, serversettings.UserName, Encoding.UTF8);

@@ -69,7 +69,7 @@ namespace Mailer
 
                 AES.Mode = CipherMode.ECB;
                 ICryptoTransform DESEncrypter = AES.CreateEncryptor();
-                byte[] Buffer = System.Text.ASCIIEncoding.ASCII.GetBytes(input);
+                byte[] Buffer = Encoding.UTF8.GetBytes(input);
                 return Convert.ToBase64String(DESEncrypter.TransformFinalBlock(Buffer, 0, Buffer.Length));
             }
             catch (Exception ex)
@@ -94,11 +94,11 @@ namespace Mailer
                 AES.Mode = CipherMode.ECB;
                 ICryptoTransform DESEncrypter = AES.CreateDecryptor();
                 byte[] Buffer = Convert.FromBase64String(input);
-                return Encoding.ASCII.GetString(DESEncrypter.TransformFinalBlock(Buffer, 0, Buffer.Length));
+                return Encoding.UTF8.GetString(DESEncrypter.TransformFinalBlock(Buffer, 0, Buffer.Length));
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                return ex + "Error";
+                return "";
             }
         }
 

@@ -96,9 +96,9 @@ namespace Mailer
                     return;
                 }
 
-                // A 10-byte limit for the e-mail fallback, applied to the original settings rather
-                // than the copy used for the upload.
-                programSettings.PrepareAttachments(MailerArguments, 10L); //10B
+                // The mail's 25 MB limit for the e-mail fallback, applied to the original settings
+                // rather than the copy used for the upload.
+                programSettings.PrepareAttachments(MailerArguments, Mail.lAttachedFileSizeLimit); //25MB
                 var crashMail = new CrashMail(MailerArguments, dxInfo);
                 await crashMail.Send(programSettings);
                 close();

@@ -2,8 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Mail;
+using System.Net.Sockets;
 using System.Text;
 using System.Text.RegularExpressions;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Azure.Storage.Blobs;
 using Xunit;
@@ -12,7 +16,8 @@ namespace Mailer.Tests
 {
     /// <summary>
     /// Needs azurite on 127.0.0.1:10000 and python3-aiosmtpd on 127.0.0.1:2525, keeping its mail in
-    /// %TEMP%/Mailer.Tests.maildir (README, .ci/run); nothing listens on 2526 and 2527.
+    /// %TEMP%/Mailer.Tests.maildir (README, .ci/run); nothing listens on 2526 and 2527, and 465 is
+    /// free to bind (as root).
     /// </summary>
     public class SendTests
     {
@@ -84,19 +89,19 @@ namespace Mailer.Tests
         {
             string token = Guid.NewGuid().ToString("N");
             var run = new TestRun("[SMTP]\nparams=" + Servers(2526, 2525) + "\n");
-            string dump = run.MakeFile("crash.dmp", 8);
-            File.WriteAllText(run.Log, "8 bytes.");
+            string dump = run.MakeFile("crash.dmp", 3000);
 
             RunMainAndSend(run.Args("/crash:1", "/version:FEM-Design 97 " + token, "/error:NullReferenceException", "/dump:" + dump));
 
             string mail = ReceivedMail(token);
             Assert.Contains("Subject: FEM-Design 97 " + token + " crash mail -  >> fd.log", mail);
             Assert.Contains("filename=fd.log", mail);
-            Assert.DoesNotContain("filename=0_crash.dmp.7z", mail);
+            Assert.Contains("filename=0_crash.dmp.7z", mail);
             string body = Regex.Match(mail, @"text/plain.*?\n\r?\n(?<text>[A-Za-z0-9+/=\r\n]+)", RegexOptions.Singleline | RegexOptions.IgnoreCase).Groups["text"].Value;
             string text = Encoding.UTF8.GetString(Convert.FromBase64String(body.Replace("\r", "").Replace("\n", "")));
             Assert.Contains("Error: NullReferenceException", text);
-            Assert.Contains(Path.Combine(run.Folder, "0_crash.dmp.7z") + " (not attached: too large", text);
+            Assert.Contains(Path.Combine(run.Folder, "0_crash.dmp.7z"), text);
+            Assert.DoesNotContain("not attached", text);
         }
 
         [Fact]
@@ -146,6 +151,34 @@ namespace Mailer.Tests
             Assert.True(email.SendEmail(ref versionData));
             email.CloseSendingMail();
             Assert.Equal(new[] { 2527, 2525 }, crypter.Decrypt(ini.IniReadValue("SMTP", "params")).Select(server => server.Port));
+        }
+
+        [Fact]
+        public void SendEmail_GivesUpAtOnceOnAServerWaitingForImplicitTls()
+        {
+            var silent = new TcpListener(IPAddress.Loopback, 465);
+            silent.Start();
+            try
+            {
+                var message = new MailMessage("crash@mailer.test", "crashlog@inbox.example");
+                var server = new SMTP_ServerSettings { Host = "127.0.0.1", Port = 465, UserName = "crash@mailer.test", Password = "pw" };
+                var sending = Task.Run(() => GMail_Email.SendEmail(server, ref message));
+                Assert.True(sending.Wait(10000));
+                Assert.False(sending.Result);
+            }
+            finally
+            {
+                silent.Stop();
+            }
+        }
+
+        [Fact]
+        public void ServerSettingsCrypter_KeepsNonAsciiCredentialsAndDecryptsCorruptDataToNothing()
+        {
+            var server = new SMTP_ServerSettings { Host = "127.0.0.1", Port = 2525, UserName = "jörg@mailer.test", Password = "pässwörd" };
+            var back = crypter.Decrypt(crypter.Encrypt(new List<SMTP_ServerSettings> { server })).Single();
+            Assert.Equal(new[] { "jörg@mailer.test", "pässwörd" }, new[] { back.UserName, back.Password });
+            Assert.Equal("", ServerSettingsCrypter.AES_Decrypt("not-base64", "PASS_KEY_PLACEHOLDER"));
         }
     }
 }

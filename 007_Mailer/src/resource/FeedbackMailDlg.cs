@@ -28,7 +28,7 @@ namespace Mailer.resource
 
     bool IsValidEmail(string email)
     {
-      Regex regex = new Regex(@"^([\w\.\-]+)@([\w\-]+)((\.(\w){2,3})+)$");
+      Regex regex = new Regex(@"^([\w\.\-]+)@([\w\-]+)((\.(\w){2,})+)$");
       return regex.Match(email).Success;
     }
 
@@ -132,6 +132,7 @@ namespace Mailer.resource
       GDPRDlg dialog = new GDPRDlg(Thread.CurrentThread.CurrentCulture.Name);
       dialog.StartPosition = FormStartPosition.CenterParent;
       DialogResult result = dialog.ShowDialog(this);
+      dialog.Dispose();
 
       if (result == DialogResult.Yes)
       {
@@ -230,6 +231,8 @@ namespace Mailer.resource
 
       Int64 lSizeSumm = 0L;
 
+      zippedFileObj.Clear();
+      FilesToAttach.ForEach(sFile => zippedFileObj.Add(new GZIPFile(sFile, Path.GetTempPath(), zippedFileObj.Count.ToString())));
       zippedFileObj.ForEach(fobj =>
       {
         string sOutputZipedFile = "";
@@ -255,12 +258,14 @@ namespace Mailer.resource
           "You may use alternative ways to send the missing attachments.\n" +
           "Please check Help document for suggestions.";
         const string caption = "FEM-Design warning!";
-        // Yes lets the form close. No cancels the close so the user can remove attachments and
-        // send again.
+        // Yes lets the form close without the attachments and the model. No cancels the close so
+        // the user can remove attachments and send again.
         var result = MessageBox.Show(msg, caption, MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
         if (result == DialogResult.Yes)
         {
           e.Cancel = false;
+          attachedFiles.Items.Clear();
+          Mailer_checkBox_CHECKALLOWSENDCURRENTMODEL.Checked = false;
         }
         else
         {

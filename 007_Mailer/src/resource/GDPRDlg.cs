@@ -29,8 +29,6 @@ namespace Mailer.resource
     {
       e.Cancel = false;
 
-      if (e.CloseReason == CloseReason.UserClosing) return;
-
       Cursor.Current = Cursors.Default;
       base.OnFormClosing(e);
     }
