@@ -81,7 +81,9 @@ namespace Mailer
             //Show the GPDR dialogue
             Mailer.resource.GDPRDlg gdprDlg = new Mailer.resource.GDPRDlg(Thread.CurrentThread.CurrentCulture.Name);
             gdprDlg.StartPosition = FormStartPosition.CenterParent;
-            if(gdprDlg.ShowDialog(this) != DialogResult.Yes)
+            DialogResult consent = gdprDlg.ShowDialog(this);
+            gdprDlg.Dispose();
+            if(consent != DialogResult.Yes)
             {
                 //If the user don't click "Accept" - continue editing.
                 return;
