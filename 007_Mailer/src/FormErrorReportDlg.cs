@@ -81,7 +81,9 @@ namespace Mailer
             //Show the GPDR dialogue
             Mailer.resource.GDPRDlg gdprDlg = new Mailer.resource.GDPRDlg(Thread.CurrentThread.CurrentCulture.Name);
             gdprDlg.StartPosition = FormStartPosition.CenterParent;
-            if(gdprDlg.ShowDialog(this) != DialogResult.Yes)
+            DialogResult consent = gdprDlg.ShowDialog(this);
+            gdprDlg.Dispose();
+            if(consent != DialogResult.Yes)
             {
                 //If the user don't click "Accept" - continue editing.
                 return;
@@ -150,13 +152,15 @@ namespace Mailer
         {
             try
             {
-                RegistryKey regKey = Microsoft.Win32.Registry.LocalMachine.CreateSubKey("SOFTWARE\\PRIBEDEX\\FEM-Design " + FDMajorverNo.ToString());
-                string result = regKey.GetValue("update_disabled").ToString();
+                using (RegistryKey regKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE\\PRIBEDEX\\FEM-Design " + FDMajorverNo.ToString()))
+                {
+                    string result = regKey.GetValue("update_disabled").ToString();
 
-                if (result == "1")//if update is disabled
-                    return true;
-                else
-                    return false;
+                    if (result == "1")//if update is disabled
+                        return true;
+                    else
+                        return false;
+                }
             }
             catch (Exception) { return false; }
         }
