@@ -1,5 +1,5 @@
 #!/usr/bin/env python3
-"""Stand-in for the licence server (the Nortaro REST API) that 002_NortaroClient calls.
+"""Stand-in for the licence server (the Nortaro REST API) that Nortaro.Client calls.
 
 The real server can't be had, so this one refuses every request: any method, any path gets
 403 with a problem-details body. It listens on 127.0.0.1, on the port given as the first

@@ -15,7 +15,7 @@ namespace startup.Tests
 		[Fact]
 		public void StartupUri_LeadsToTheWindowsBamlAtTheRootOfTheResources()
 		{
-			var app = XDocument.Load(Path.Combine(SourceFolder(), "../../001_startup/src/App.xaml"));
+			var app = XDocument.Load(Path.Combine(SourceFolder(), "../../startup/src/App.xaml"));
 			var startupUri = (string)app.Root.Attribute("StartupUri");
 
 			using (var stream = typeof(Kernel).Assembly.GetManifestResourceStream("startup.g.resources"))
