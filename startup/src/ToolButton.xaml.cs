@@ -1,5 +1,3 @@
-using System;
-using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -14,8 +12,8 @@ namespace startup
         {
             // Handlers attach to the inner button, so the sender they receive is that Button, not
             // this control.
-            add => this.btn.AddHandler(System.Windows.Controls.Primitives.ButtonBase.ClickEvent, (Delegate)value);
-            remove => this.btn.RemoveHandler(System.Windows.Controls.Primitives.ButtonBase.ClickEvent, (Delegate)value);
+            add => this.btn.AddHandler(System.Windows.Controls.Primitives.ButtonBase.ClickEvent, value);
+            remove => this.btn.RemoveHandler(System.Windows.Controls.Primitives.ButtonBase.ClickEvent, value);
         }
 
         /// <summary>
@@ -36,19 +34,19 @@ namespace startup
         public string Title
         {
             get => (string)this.GetValue(ToolButton.TitleProperty);
-            set => this.SetValue(ToolButton.TitleProperty, (object)value);
+            set => this.SetValue(ToolButton.TitleProperty, value);
         }
 
         public string Comment
         {
             get => (string)this.GetValue(ToolButton.CommentProperty);
-            set => this.SetValue(ToolButton.CommentProperty, (object)value);
+            set => this.SetValue(ToolButton.CommentProperty, value);
         }
 
         public string Image
         {
             get => (string)this.GetValue(ToolButton.ImageProperty);
-            set => this.SetValue(ToolButton.ImageProperty, (object)value);
+            set => this.SetValue(ToolButton.ImageProperty, value);
         }
 
 
