@@ -65,8 +65,8 @@ namespace PribeDex.Licenser.Services
 
                 // Access token læses for at finde brugerens id
                 var tokenHandler = new JwtSecurityTokenHandler();
-                var decryptedToken = tokenHandler.ReadJwtToken(result.AccessToken);
-                var userId = decryptedToken.Claims.FirstOrDefault(c => c.Type == "sub")?.Value;
+                var jwtToken = tokenHandler.ReadJwtToken(result.AccessToken);
+                var userId = jwtToken.Claims.FirstOrDefault(c => c.Type == "sub")?.Value;
                 var newRefreshToken = !string.IsNullOrEmpty(result.RefreshToken) ? result.RefreshToken : refreshToken;
 
                 if (string.IsNullOrEmpty(userId))
