@@ -33,7 +33,7 @@ namespace PribeDex.Licenser.Services
 
             // The service is resolved from the child scope instead of the root one,
             // so it uses the settings registered above.
-            INortaroService nortaroService = childLifetimeScope.Resolve<LicenseSystemLibrary.Desktop.Services.INortaroService>();
+            INortaroService nortaroService = childLifetimeScope.Resolve<INortaroService>();
             licenseService.SetNortaroService(nortaroService);
 
             IsLicenseServiceInitialized = true;
