@@ -73,7 +73,7 @@ namespace listtoexcel
                 // show, tabpos and combindex are required, since int.Parse throws on a missing
                 // value and the message ends the run with exit code 1.
                 var show = int.Parse(arguments[argShow]) != 0;
-                var isAllTablesOnFirstSheet = int.Parse(arguments[argTablesPosition]);
+                var tablesPosition = int.Parse(arguments[argTablesPosition]);
                 var combindex = int.Parse(arguments[argDataIndex]);
 
                 var destFile = file + "." + ext;
@@ -184,7 +184,7 @@ namespace listtoexcel
                     // A sheet is added for every unmatched table in separate mode, but only for
                     // the first table when all tables share one sheet; tableNo therefore counts
                     // created sheets, not imported tables.
-                    if (!foundPredefinedTable && (isAllTablesOnFirstSheet == 0 || tableNo == 0))
+                    if (!foundPredefinedTable && (tablesPosition == 0 || tableNo == 0))
                     {
                         Worksheet sheet = sheets[sheets.Count];
                         Worksheet newSheet = sheets.Add(Type.Missing, sheet, Type.Missing, Type.Missing);
@@ -192,11 +192,11 @@ namespace listtoexcel
                         // Sheet names are capped at 30 characters here and characters Excel
                         // forbids in sheet names are swapped for similar ones.
                         name = ReplaceSpecialCharacters(name.Substring(0, Math.Min(name.Length, 30)));
-                        newSheet.Name = isAllTablesOnFirstSheet == 0 ? name : allTables;
+                        newSheet.Name = tablesPosition == 0 ? name : allTables;
                         ++tableNo;
                     }
 
-                    if (!foundPredefinedTable && isAllTablesOnFirstSheet != 0)
+                    if (!foundPredefinedTable && tablesPosition != 0)
                     {
                         sheets[allTables].Activate();
                         cellAddr = currentAddr;
@@ -217,7 +217,7 @@ namespace listtoexcel
                         Range cells = book.ActiveSheet.Cells.SpecialCells(Microsoft.Office.Interop.Excel.XlCellType.xlCellTypeLastCell);
                         try
                         {
-                            if (isAllTablesOnFirstSheet == 1)
+                            if (tablesPosition == 1)
                                 currentAddr = book.ActiveSheet.Cells[(cells.Row + 1), 1].Address;
                             else
                                 currentAddr = book.ActiveSheet.Cells[1, (cells.Column + 2)].Address;
