@@ -124,40 +124,40 @@ namespace listtoexcel
                     string cellAddr = "$A$1";
                     bool foundPredefinedTable = false;
 
-                    string lLabNoParams = File.ReadAllLines(l)[0];
-                    string sheetLabel = lLabNoParams;
-                    string lLab = lLabNoParams;
+                    string rawLabel = File.ReadAllLines(l)[0];
+                    string sheetLabel = rawLabel;
+                    string label = rawLabel;
 
-                    int hashPos = lLabNoParams.IndexOf("#");
+                    int hashPos = rawLabel.IndexOf("#");
                     if (hashPos != -1)
                     {
                         int end = 1;
                         // Skips the digits that follow '#', so "Sales #12 Q1" becomes "Sales  Q1"
                         // with two spaces; if no digit follows, only the '#' itself is removed.
-                        while (hashPos + end < lLabNoParams.Length && char.IsDigit(lLabNoParams[hashPos + end]))
+                        while (hashPos + end < rawLabel.Length && char.IsDigit(rawLabel[hashPos + end]))
                             ++end;
 
-                        lLab = lLabNoParams.Substring(0, hashPos) + lLabNoParams.Substring(hashPos + end);
+                        label = rawLabel.Substring(0, hashPos) + rawLabel.Substring(hashPos + end);
 
                         // Collapses the double space left where the "#n" marker sat between two
                         // words, giving "Sales Q1"; a marker at the start or end of the label is
                         // left alone.
-                        if (hashPos != 0 && hashPos < lLab.Length && lLab[hashPos - 1] == ' ' && lLab[hashPos] == ' ')
+                        if (hashPos != 0 && hashPos < label.Length && label[hashPos - 1] == ' ' && label[hashPos] == ' ')
                         {
-                            lLab = lLab.Substring(0, hashPos) + lLab.Substring(hashPos + 1);
+                            label = label.Substring(0, hashPos) + label.Substring(hashPos + 1);
                         }
 
                         // With combindex 1 the template label is matched on the text up to and
                         // including the "#n" marker, so numbered tables can land at different
                         // labels; otherwise the cleaned label is used.
                         if (combindex == 1)
-                            sheetLabel = lLabNoParams.Substring(0, hashPos + end);
+                            sheetLabel = rawLabel.Substring(0, hashPos + end);
                         else
-                            sheetLabel = lLab;
+                            sheetLabel = label;
                     }
 
-                    int leftP = lLab.IndexOf(" <");
-                    int rightP = lLab.IndexOf(">");
+                    int leftP = label.IndexOf(" <");
+                    int rightP = label.IndexOf(">");
 
                     // Removes a " <...>" parameter block from both the displayed label and the
                     // lookup label, except that with combindex 1 the lookup label keeps whatever
@@ -165,9 +165,9 @@ namespace listtoexcel
                     if (leftP > 0 && rightP > 0)
                     {
                         if (combindex != 1)
-                            sheetLabel = lLab.Substring(0, leftP) + lLab.Substring(rightP + 1);
+                            sheetLabel = label.Substring(0, leftP) + label.Substring(rightP + 1);
 
-                        lLab = lLab.Substring(0, leftP) + lLab.Substring(rightP + 1);
+                        label = label.Substring(0, leftP) + label.Substring(rightP + 1);
                     }
 
                     foreach (var labelLocation in labelLocations)
@@ -188,7 +188,7 @@ namespace listtoexcel
                     {
                         Worksheet sheet = sheets[sheets.Count];
                         Worksheet newSheet = sheets.Add(Type.Missing, sheet, Type.Missing, Type.Missing);
-                        string name = string.Format("{0}-{1}", (tableNo + 1), lLab);
+                        string name = string.Format("{0}-{1}", (tableNo + 1), label);
                         // Sheet names are capped at 30 characters here and characters Excel
                         // forbids in sheet names are swapped for similar ones.
                         name = ReplaceSpecialCharacters(name.Substring(0, Math.Min(name.Length, 30)));
@@ -210,7 +210,7 @@ namespace listtoexcel
 
                     // The label overwrites the top-left cell of the imported block, which holds
                     // the file's own first line, so the sheet shows the cleaned label.
-                    book.ActiveSheet.Range[cellAddr].Value = lLab;
+                    book.ActiveSheet.Range[cellAddr].Value = label;
 
                     if (book.ActiveSheet.Name == allTables)
                     {
