@@ -56,8 +56,7 @@ namespace Mailer
             MailerEmail = new GMail_Email(Path.GetFileName(sPathLogFile), MailerArguments.GetProgramVersion, MailerArguments.GetIniPath(), sBody, to, subject);
 
 
-            var (t1, t2) = MailerArguments.GetPathTimeSave();
-            sPathTimeSave = t1; sPathTimeSaveFEM = t2;
+            (sPathTimeSave, sPathTimeSaveFEM) = MailerArguments.GetPathTimeSave();
 
             country = RegionInfo.CurrentRegion.DisplayName;
             countryCode = RegionInfo.CurrentRegion.Name;

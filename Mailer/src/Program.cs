@@ -48,8 +48,7 @@ namespace Mailer
             {
                 attachedFiles.Add(new AttachedFile(sPathLogFile, false, false));
             }
-            var (t1, t2) = MailerArguments.GetPathTimeSave();
-            sFullPath_ScreenShot_Time = t1; sFullPath_ScreenShot_Time_FEM = t2;
+            (sFullPath_ScreenShot_Time, sFullPath_ScreenShot_Time_FEM) = MailerArguments.GetPathTimeSave();
 
             if (sFullPath_ScreenShot_Time.Trim() != "")
             {
