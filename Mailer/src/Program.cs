@@ -41,18 +41,18 @@ namespace Mailer
             }
 
             string sPathLogFile;
-            string sFullPath_ScreenShot_Time;
-            string sFullPath_ScreenShot_Time_FEM;
+            string sPathTimeSave;
+            string sPathTimeSaveFEM;
             sPathLogFile = MailerArguments.GetPathLogFile();
             if (MailerArguments.IfExistLogFile())
             {
                 attachedFiles.Add(new AttachedFile(sPathLogFile, false, false));
             }
-            (sFullPath_ScreenShot_Time, sFullPath_ScreenShot_Time_FEM) = MailerArguments.GetPathTimeSave();
+            (sPathTimeSave, sPathTimeSaveFEM) = MailerArguments.GetPathTimeSave();
 
-            if (sFullPath_ScreenShot_Time.Trim() != "")
+            if (sPathTimeSave.Trim() != "")
             {
-                attachedFiles.Add(new AttachedFile(sFullPath_ScreenShot_Time, true, true));
+                attachedFiles.Add(new AttachedFile(sPathTimeSave, true, true));
             }
 
             MailerArguments.GetXrefs().ForEach(fpath =>
@@ -60,9 +60,9 @@ namespace Mailer
                 attachedFiles.Add(new AttachedFile(fpath, true, true));
             });
 
-            if (sFullPath_ScreenShot_Time_FEM.Trim() != "")
+            if (sPathTimeSaveFEM.Trim() != "")
             {
-                attachedFiles.Add(new AttachedFile(sFullPath_ScreenShot_Time_FEM, true, true));
+                attachedFiles.Add(new AttachedFile(sPathTimeSaveFEM, true, true));
             }
 
             return attachedFiles;
