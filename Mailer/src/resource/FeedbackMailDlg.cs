@@ -71,9 +71,9 @@ namespace Mailer.resource
 
     public bool AttachCurrentModel { get { return Mailer_checkBox_CHECKALLOWSENDCURRENTMODEL.Checked; } }
     /// <summary>
-    /// 25 * 1024 * 1024 = 26,214,400 bytes. The Int64 casts make the product 64-bit.
+    /// 25 * 1024 * 1024 = 26,214,400 bytes.
     /// </summary>
-    public const Int64 lAttachedFileSizeLimit = (Int64)25 * (Int64)1024 * (Int64)1024;
+    public const Int64 lAttachedFileSizeLimit = 25 * 1024 * 1024;
 
     public bool isEmailPreferred
     {
