@@ -68,9 +68,9 @@ namespace Mailer
                 AES.Key = keyArr;
 
                 AES.Mode = CipherMode.ECB;
-                ICryptoTransform DESEncrypter = AES.CreateEncryptor();
+                ICryptoTransform encryptor = AES.CreateEncryptor();
                 byte[] Buffer = Encoding.UTF8.GetBytes(input);
-                return Convert.ToBase64String(DESEncrypter.TransformFinalBlock(Buffer, 0, Buffer.Length));
+                return Convert.ToBase64String(encryptor.TransformFinalBlock(Buffer, 0, Buffer.Length));
             }
             catch (Exception ex)
             {
@@ -92,9 +92,9 @@ namespace Mailer
                 AES.Key = keyArr;
 
                 AES.Mode = CipherMode.ECB;
-                ICryptoTransform DESEncrypter = AES.CreateDecryptor();
+                ICryptoTransform decryptor = AES.CreateDecryptor();
                 byte[] Buffer = Convert.FromBase64String(input);
-                return Encoding.UTF8.GetString(DESEncrypter.TransformFinalBlock(Buffer, 0, Buffer.Length));
+                return Encoding.UTF8.GetString(decryptor.TransformFinalBlock(Buffer, 0, Buffer.Length));
             }
             catch (Exception)
             {
