@@ -41,19 +41,18 @@ namespace Mailer
             }
 
             string sPathLogFile;
-            string sFullPath_ScreenShot_Time;
-            string sFullPath_ScreenShot_Time_FEM;
+            string sPathTimeSave;
+            string sPathTimeSaveFEM;
             sPathLogFile = MailerArguments.GetPathLogFile();
             if (MailerArguments.IfExistLogFile())
             {
                 attachedFiles.Add(new AttachedFile(sPathLogFile, false, false));
             }
-            var (t1, t2) = MailerArguments.GetPathTimeSave();
-            sFullPath_ScreenShot_Time = t1; sFullPath_ScreenShot_Time_FEM = t2;
+            (sPathTimeSave, sPathTimeSaveFEM) = MailerArguments.GetPathTimeSave();
 
-            if (sFullPath_ScreenShot_Time.Trim() != "")
+            if (sPathTimeSave.Trim() != "")
             {
-                attachedFiles.Add(new AttachedFile(sFullPath_ScreenShot_Time, true, true));
+                attachedFiles.Add(new AttachedFile(sPathTimeSave, true, true));
             }
 
             MailerArguments.GetXrefs().ForEach(fpath =>
@@ -61,9 +60,9 @@ namespace Mailer
                 attachedFiles.Add(new AttachedFile(fpath, true, true));
             });
 
-            if (sFullPath_ScreenShot_Time_FEM.Trim() != "")
+            if (sPathTimeSaveFEM.Trim() != "")
             {
-                attachedFiles.Add(new AttachedFile(sFullPath_ScreenShot_Time_FEM, true, true));
+                attachedFiles.Add(new AttachedFile(sPathTimeSaveFEM, true, true));
             }
 
             return attachedFiles;
