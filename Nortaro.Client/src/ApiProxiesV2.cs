@@ -237,18 +237,18 @@ namespace Nortaro.Client
 
             if (value is System.Enum)
             {
-                string? value2 = System.Enum.GetName(value.GetType(), value);
-                if (value2 != null)
+                string? name = System.Enum.GetName(value.GetType(), value);
+                if (name != null)
                 {
-                    FieldInfo? typeInfo = System.Reflection.IntrospectionExtensions.GetTypeInfo(value.GetType()).GetDeclaredField(value2);
-                    if (typeInfo != null)
+                    FieldInfo? field = System.Reflection.IntrospectionExtensions.GetTypeInfo(value.GetType()).GetDeclaredField(name);
+                    if (field != null)
                     {
-                        EnumMemberAttribute? customAttribute = System.Reflection.CustomAttributeExtensions.GetCustomAttribute(typeInfo, typeof(System.Runtime.Serialization.EnumMemberAttribute)) as EnumMemberAttribute;
+                        EnumMemberAttribute? customAttribute = System.Reflection.CustomAttributeExtensions.GetCustomAttribute(field, typeof(System.Runtime.Serialization.EnumMemberAttribute)) as EnumMemberAttribute;
                         if (customAttribute != null)
                         {
                             if (customAttribute.Value == null)
                             {
-                                return value2;
+                                return name;
                             }
 
                             return customAttribute.Value;
@@ -284,20 +284,20 @@ namespace Nortaro.Client
                 if (value.GetType().IsArray)
                 {
                     Array array = (Array)value;
-                    string[] array2 = new string[array.Length];
+                    string[] valueTexts = new string[array.Length];
                     for (int i = 0; i < array.Length; i++)
                     {
-                        array2[i] = ConvertToString(array.GetValue(i), cultureInfo);
+                        valueTexts[i] = ConvertToString(array.GetValue(i), cultureInfo);
                     }
 
-                    return string.Join(",", array2);
+                    return string.Join(",", valueTexts);
                 }
             }
 
-            string? text2 = System.Convert.ToString(value, cultureInfo);
-            if (text2 != null)
+            string? result = System.Convert.ToString(value, cultureInfo);
+            if (result != null)
             {
-                return text2;
+                return result;
             }
 
             return "";
