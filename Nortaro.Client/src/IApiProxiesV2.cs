@@ -34,7 +34,7 @@ namespace Nortaro.Client
         ApiResponse<LicenseInfoDto> GetOfflineLicense();
         bool TryGetSessionStatus(out SessionRequestDto sessionRequest, out SessionStatusDto sessionStatus);
 
-        // Operations that the first three parts of ApiProxiesV2 hold
+        // Operations that ApiProxiesV2.Administration.cs, ApiProxiesV2.Variables.cs and ApiProxiesV2.cs hold
         Task ValidateAssignmentsAsync(Guid isv_id, CancellationToken cancellationToken);
         Task ValidateAlertsAsync(Guid isv_id, CancellationToken cancellationToken);
         Task ValidateConsumptionBalancesAsync(Guid isv_id, CancellationToken cancellationToken);
