@@ -1,348 +1,161 @@
 namespace Nortaro.Client
 {
-    using System = global::System;
-    
+#pragma warning disable 108 // Disable "CS0108 '{derivedDto}.ToJson()' hides inherited member '{dtoBase}.ToJson()'. Use the new keyword if hiding was intended."
+#pragma warning disable 114 // Disable "CS0114 '{derivedDto}.RaisePropertyChanged(String)' hides inherited member 'dtoBase.RaisePropertyChanged(String)'. To make the current member override that implementation, add the override keyword. Otherwise add the new keyword."
+#pragma warning disable 472 // Disable "CS0472 The result of the expression is always 'false' since a value of type 'Int32' is never equal to 'null' of type 'Int32?'
+#pragma warning disable 1573 // Disable "CS1573 Parameter '...' has no matching param tag in the XML comment for ...
+#pragma warning disable 1591 // Disable "CS1591 Missing XML comment for publicly visible type or member ..."
+
+    using System.Linq;
+    using System.Text;
+    using System.Threading.Tasks;
+    using System.Collections.Generic;
+    using System.Collections.Concurrent;
+    using System;
+    using System.Net.Http;
+    using System.Net.Http.Headers;
+    using System.Globalization;
+    using System.IO;
+    using System.Net;
+    using System.Runtime.Serialization;
+    using System.Runtime.CompilerServices;
+    using System.Reflection;
+    using Newtonsoft.Json;
+    using Nortaro.Client.DeviceInfos;
+    using Nortaro.Client.Interfaces;
+    using Nortaro.Client.Impl;
+    using System.Xml;
+    using System.Security.Cryptography.Xml;
+    using System.Security.Cryptography;
+    using System.Text.Json;
+
     internal partial class ApiProxiesV2 : IApiProxiesV2
     {
-        /// <summary>
-        /// Validation of all user assignments of an ISV. Remove all unallowed or expired assignments.
-        /// </summary>
-        /// <param name="isv_id">ISV ID</param>
-        /// <returns>Operation successful</returns>
-        /// <exception cref="Nortaro.Client.ApiException">A server side error occurred.</exception>
-        public virtual async System.Threading.Tasks.Task ValidateAssignmentsAsync(System.Guid isv_id, System.Threading.CancellationToken cancellationToken)
+        public virtual async Task<HistoryDto> GetTemplateHistoryDetailAsync(Guid isv_id, Guid template_id, Guid history_id, System.Threading.CancellationToken cancellationToken)
         {
-            // The client comes from the shared _httpClient field and disposeClient_ stays false,
-            // so the finally block below never disposes it. Later calls on this proxy reuse the
-            // same client.
             var client_ = _httpClient;
             var disposeClient_ = false;
             try
             {
-                using (var request_ = new global::System.Net.Http.HttpRequestMessage())
+                using (var request_ = new HttpRequestMessage())
                 {
-                    // This PUT carries no data, but it still sends an empty body with a UTF-8 JSON
-                    // content type rather than a null Content.
-                    var content_ = new global::System.Net.Http.StringContent(
-                        string.Empty, global::System.Text.Encoding.UTF8, "application/json");
+                    request_.Method = new HttpMethod("GET");
+                    request_.Headers.Accept.Add(System.Net.Http.Headers.MediaTypeWithQualityHeaderValue.Parse("application/json"));
 
-                    request_.Content = content_;
-                    request_.Method = new global::System.Net.Http.HttpMethod("PUT");
-
-                    var urlBuilder_ = new global::System.Text.StringBuilder();
+                    var urlBuilder_ = new System.Text.StringBuilder();
                     if (!string.IsNullOrEmpty(_baseUrl)) urlBuilder_.Append(_baseUrl);
-                    // Operation Path: "api/v2/isv/{isv_id}/administration/autounassign"
+                    // Operation Path: "api/v2/isv/{isv_id}/templates/{template_id}/history/{history_id}"
                     urlBuilder_.Append("api/v2/isv/");
-                    // ConvertToString uses the invariant culture and EscapeDataString escapes the
-                    // result, so the id goes into the path as one segment. A Guid renders only hex
-                    // digits and hyphens, so escaping leaves it unchanged.
-                    urlBuilder_.Append(System.Uri.EscapeDataString(ConvertToString(isv_id, global::System.Globalization.CultureInfo.InvariantCulture)));
-                    urlBuilder_.Append("/administration/autounassign");
+                    urlBuilder_.Append(System.Uri.EscapeDataString(ConvertToString(isv_id, System.Globalization.CultureInfo.InvariantCulture)));
+                    urlBuilder_.Append("/templates/");
+                    urlBuilder_.Append(System.Uri.EscapeDataString(ConvertToString(template_id, System.Globalization.CultureInfo.InvariantCulture)));
+                    urlBuilder_.Append("/history/");
+                    urlBuilder_.Append(System.Uri.EscapeDataString(ConvertToString(history_id, System.Globalization.CultureInfo.InvariantCulture)));
 
-                    // This hook runs while the URL is still a StringBuilder. It is the only point
-                    // where the path or query can still be changed before the URI is built.
                     await PrepareRequestAsync(client_, request_, urlBuilder_, cancellationToken).ConfigureAwait(false);
 
                     var url_ = urlBuilder_.ToString();
-                    // RelativeOrAbsolute accepts the relative form produced when _baseUrl is
-                    // empty. The HttpClient's BaseAddress then has to supply the host.
-                    request_.RequestUri = new global::System.Uri(url_, global::System.UriKind.RelativeOrAbsolute);
+                    request_.RequestUri = new System.Uri(url_, System.UriKind.RelativeOrAbsolute);
 
-                    // This second hook gets the final URL string after RequestUri is set. The
-                    // first hook, above, got the builder before the URL was fixed. Anything the
-                    // first hook appends to the builder shows up in this string and in the URI;
-                    // changing the builder from here on has no effect.
                     await PrepareRequestAsync(client_, request_, url_, cancellationToken).ConfigureAwait(false);
 
-                    // ResponseHeadersRead returns as soon as the headers arrive, and the body is
-                    // read later from the open stream. That is why the response has to stay alive
-                    // until its status is handled and is then disposed in the finally block.
-                    // Disposing it earlier would cut off the body reads in the error branches.
-                    var response_ = await client_.SendAsync(request_, global::System.Net.Http.HttpCompletionOption.ResponseHeadersRead, cancellationToken).ConfigureAwait(false);
+                    var response_ = await client_.SendAsync(request_, System.Net.Http.HttpCompletionOption.ResponseHeadersRead, cancellationToken).ConfigureAwait(false);
                     var disposeResponse_ = true;
                     try
                     {
-                        var headers_ = new global::System.Collections.Generic.Dictionary<string, global::System.Collections.Generic.IEnumerable<string>>();
+                        var headers_ = new System.Collections.Generic.Dictionary<string, System.Collections.Generic.IEnumerable<string>>();
                         foreach (var item_ in response_.Headers)
                             headers_[item_.Key] = item_.Value;
-                        // Content headers are copied after the response headers. If a key appears
-                        // in both, the content header value replaces the earlier one in the
-                        // dictionary.
                         if (response_.Content != null && response_.Content.Headers != null)
                         {
                             foreach (var item_ in response_.Content.Headers)
                                 headers_[item_.Key] = item_.Value;
                         }
 
-                        // This hook runs for every status code, before any branch below reads the
-                        // body. It sees the raw response, including error responses.
                         await ProcessResponseAsync(client_, response_, cancellationToken).ConfigureAwait(false);
 
-                        // The status is compared as the decimal string of its numeric code, for
-                        // example 200 becomes "200". Only 200 counts as success: 201, 204 and
-                        // other 2xx codes fall through to the unexpected-status exception.
-                        var status_ = ((int)response_.StatusCode).ToString();
-                        if (status_ == "200") 
+                        var status_ = (int)response_.StatusCode;
+                        if (status_ == 200)
                         {
-                            return;
-                        }
-                        else
-                        if (status_ == "401") 
-                        {
-                            // A 401 body is deserialized as ProblemDetails. If that yields null, a
-                            // plain ApiException with the raw text is thrown instead of the typed
-                            // one. Callers catching ApiException<ProblemDetails> would miss that
-                            // case.
-                            var typedBody_ = await ReadObjectResponseAsync<ProblemDetails>(response_, headers_, cancellationToken).ConfigureAwait(false);
-                            if (typedBody_.Object == null)
+                            var objectResponse_ = await ReadObjectResponseAsync<HistoryDto>(response_, headers_, cancellationToken).ConfigureAwait(false);
+                            if (objectResponse_.Object == null)
                             {
-                                throw new ApiException("Response was null which was not expected.", (int)response_.StatusCode, typedBody_.Text, headers_, null);
+                                throw new ApiException("Response was null which was not expected.", status_, objectResponse_.Text, headers_, null);
                             }
-                            throw new ApiException<ProblemDetails>("Unauthorized", (int)response_.StatusCode, typedBody_.Text, headers_, typedBody_.Object, null);
+                            return objectResponse_.Object;
                         }
                         else
-                        if (status_ == "403") 
+                        if (status_ == 401)
                         {
-                            var typedBody_ = await ReadObjectResponseAsync<ProblemDetails>(response_, headers_, cancellationToken).ConfigureAwait(false);
-                            if (typedBody_.Object == null)
+                            var objectResponse_ = await ReadObjectResponseAsync<ProblemDetails>(response_, headers_, cancellationToken).ConfigureAwait(false);
+                            if (objectResponse_.Object == null)
                             {
-                                throw new ApiException("Response was null which was not expected.", (int)response_.StatusCode, typedBody_.Text, headers_, null);
+                                throw new ApiException("Response was null which was not expected.", status_, objectResponse_.Text, headers_, null);
                             }
-                            throw new ApiException<ProblemDetails>("Forbidden", (int)response_.StatusCode, typedBody_.Text, headers_, typedBody_.Object, null);
+                            throw new ApiException<ProblemDetails>("Unauthorized", status_, objectResponse_.Text, headers_, objectResponse_.Object, null);
                         }
                         else
-                        if (status_ == "409") 
+                        if (status_ == 403)
                         {
-                            // A 409 body is read as CommonErrorResponse, unlike the other
-                            // client-error codes, which use ProblemDetails. Callers must catch
-                            // ApiException<CommonErrorResponse> for conflicts.
-                            var typedBody_ = await ReadObjectResponseAsync<CommonErrorResponse>(response_, headers_, cancellationToken).ConfigureAwait(false);
-                            if (typedBody_.Object == null)
+                            var objectResponse_ = await ReadObjectResponseAsync<ProblemDetails>(response_, headers_, cancellationToken).ConfigureAwait(false);
+                            if (objectResponse_.Object == null)
                             {
-                                throw new ApiException("Response was null which was not expected.", (int)response_.StatusCode, typedBody_.Text, headers_, null);
+                                throw new ApiException("Response was null which was not expected.", status_, objectResponse_.Text, headers_, null);
                             }
-                            throw new ApiException<CommonErrorResponse>("Conflict", (int)response_.StatusCode, typedBody_.Text, headers_, typedBody_.Object, null);
+                            throw new ApiException<ProblemDetails>("Forbidden", status_, objectResponse_.Text, headers_, objectResponse_.Object, null);
                         }
                         else
-                        if (status_ == "422") 
+                        if (status_ == 409)
                         {
-                            var typedBody_ = await ReadObjectResponseAsync<ProblemDetails>(response_, headers_, cancellationToken).ConfigureAwait(false);
-                            if (typedBody_.Object == null)
+                            var objectResponse_ = await ReadObjectResponseAsync<CommonErrorResponse>(response_, headers_, cancellationToken).ConfigureAwait(false);
+                            if (objectResponse_.Object == null)
                             {
-                                throw new ApiException("Response was null which was not expected.", (int)response_.StatusCode, typedBody_.Text, headers_, null);
+                                throw new ApiException("Response was null which was not expected.", status_, objectResponse_.Text, headers_, null);
                             }
-                            throw new ApiException<ProblemDetails>("Unprocessable Content", (int)response_.StatusCode, typedBody_.Text, headers_, typedBody_.Object, null);
+                            throw new ApiException<CommonErrorResponse>("Conflict", status_, objectResponse_.Text, headers_, objectResponse_.Object, null);
                         }
                         else
-                        if (status_ == "429") 
+                        if (status_ == 422)
                         {
-                            var typedBody_ = await ReadObjectResponseAsync<ProblemDetails>(response_, headers_, cancellationToken).ConfigureAwait(false);
-                            if (typedBody_.Object == null)
+                            var objectResponse_ = await ReadObjectResponseAsync<ProblemDetails>(response_, headers_, cancellationToken).ConfigureAwait(false);
+                            if (objectResponse_.Object == null)
                             {
-                                throw new ApiException("Response was null which was not expected.", (int)response_.StatusCode, typedBody_.Text, headers_, null);
+                                throw new ApiException("Response was null which was not expected.", status_, objectResponse_.Text, headers_, null);
                             }
-                            throw new ApiException<ProblemDetails>("Too Many Requests", (int)response_.StatusCode, typedBody_.Text, headers_, typedBody_.Object, null);
+                            throw new ApiException<ProblemDetails>("Unprocessable content", status_, objectResponse_.Text, headers_, objectResponse_.Object, null);
                         }
                         else
-                        if (status_ == "500") 
+                        if (status_ == 429)
                         {
-                            // Server errors are not deserialized; the raw body text goes into the
-                            // exception. When there is no content, the text is an empty string.
-                            var responseText_ = ( response_.Content == null ) ? string.Empty : await ReadAsStringAsync(response_.Content, cancellationToken).ConfigureAwait(false);
-                            throw new ApiException("Internal server error", (int)response_.StatusCode, responseText_, headers_, null);
-                        }
-                        else
-                        if (status_ == "503") 
-                        {
-                            var responseText_ = ( response_.Content == null ) ? string.Empty : await ReadAsStringAsync(response_.Content, cancellationToken).ConfigureAwait(false);
-                            throw new ApiException("Service unavailable", (int)response_.StatusCode, responseText_, headers_, null);
-                        }
-                        else
-                        if (status_ == "504") 
-                        {
-                            var responseText_ = ( response_.Content == null ) ? string.Empty : await ReadAsStringAsync(response_.Content, cancellationToken).ConfigureAwait(false);
-                            throw new ApiException("Gateway timeout", (int)response_.StatusCode, responseText_, headers_, null);
-                        }
-                        else
-                        {
-                            // For unlisted codes a missing body gives null text, not the empty
-                            // string used in the 500, 503 and 504 branches.
-                            var responseText_ = ( response_.Content == null ) ? null : await ReadAsStringAsync(response_.Content, cancellationToken).ConfigureAwait(false);
-                            throw new ApiException("The HTTP status code of the response was not expected (" + status_ + ").", (int)response_.StatusCode, responseText_, headers_, null);
-                        }
-                    }
-                    finally
-                    {
-                        // disposeResponse_ is always true here, so the response is disposed
-                        // whether the method returns or throws.
-                        if (disposeResponse_)
-                            response_.Dispose();
-                    }
-                }
-            }
-            finally
-            {
-                // Always false, so the shared client is never disposed by this call.
-                if (disposeClient_)
-                    client_.Dispose();
-            }
-        }
-
-        /// <summary>
-        /// Check if all alerts are configured correctly and come back to normal mode if necessary.
-        /// </summary>
-        /// <param name="isv_id">ISV ID</param>
-        /// <returns>Operation successful</returns>
-        /// <exception cref="Nortaro.Client.ApiException">A server side error occurred.</exception>
-        public virtual System.Threading.Tasks.Task ValidateAlertsAsync(System.Guid isv_id)
-        {
-            // This overload passes CancellationToken.None, so the call can only end by completing
-            // or by the client's own timeout.
-            return ValidateAlertsAsync(isv_id, System.Threading.CancellationToken.None);
-        }
-
-        /// <summary>
-        /// Check if all alerts are configured correctly and come back to normal mode if necessary.
-        /// </summary>
-        /// <param name="isv_id">ISV ID</param>
-        /// <returns>Operation successful</returns>
-        /// <exception cref="Nortaro.Client.ApiException">A server side error occurred.</exception>
-        public virtual async System.Threading.Tasks.Task ValidateAlertsAsync(System.Guid isv_id, System.Threading.CancellationToken cancellationToken)
-        {
-            // The client is the shared field and disposeClient_ stays false, so the client
-            // outlives this call.
-            var client_ = _httpClient;
-            var disposeClient_ = false;
-            try
-            {
-                using (var request_ = new global::System.Net.Http.HttpRequestMessage())
-                {
-                    var content_ = new global::System.Net.Http.StringContent(
-                        string.Empty, global::System.Text.Encoding.UTF8, "application/json");
-
-                    request_.Content = content_;
-                    request_.Method = new global::System.Net.Http.HttpMethod("PUT");
-
-                    var urlBuilder_ = new global::System.Text.StringBuilder();
-                    if (!string.IsNullOrEmpty(_baseUrl)) urlBuilder_.Append(_baseUrl);
-                    // Operation Path: "api/v2/isv/{isv_id}/administration/alert"
-                    urlBuilder_.Append("api/v2/isv/");
-                    urlBuilder_.Append(System.Uri.EscapeDataString(ConvertToString(isv_id, global::System.Globalization.CultureInfo.InvariantCulture)));
-                    urlBuilder_.Append("/administration/alert");
-
-                    // The first hook sees the mutable builder, so changes to the path or query
-                    // made here still reach the request URI.
-                    await PrepareRequestAsync(client_, request_, urlBuilder_, cancellationToken).ConfigureAwait(false);
-
-                    var url_ = urlBuilder_.ToString();
-                    request_.RequestUri = new global::System.Uri(url_, global::System.UriKind.RelativeOrAbsolute);
-
-                    // The second hook gets the final URL after RequestUri has already been
-                    // assigned from it.
-                    await PrepareRequestAsync(client_, request_, url_, cancellationToken).ConfigureAwait(false);
-
-                    // The body stays unread on the connection until a branch reads it, and the
-                    // finally block then releases it.
-                    var response_ = await client_.SendAsync(request_, global::System.Net.Http.HttpCompletionOption.ResponseHeadersRead, cancellationToken).ConfigureAwait(false);
-                    var disposeResponse_ = true;
-                    try
-                    {
-                        var headers_ = new global::System.Collections.Generic.Dictionary<string, global::System.Collections.Generic.IEnumerable<string>>();
-                        foreach (var item_ in response_.Headers)
-                            headers_[item_.Key] = item_.Value;
-                        // Content headers overwrite response headers that have the same key.
-                        if (response_.Content != null && response_.Content.Headers != null)
-                        {
-                            foreach (var item_ in response_.Content.Headers)
-                                headers_[item_.Key] = item_.Value;
-                        }
-
-                        // Runs for every status before any branch reads the body.
-                        await ProcessResponseAsync(client_, response_, cancellationToken).ConfigureAwait(false);
-
-                        // Only "200" returns normally; any other 2xx code ends in the
-                        // unexpected-status exception.
-                        var status_ = ((int)response_.StatusCode).ToString();
-                        if (status_ == "200") 
-                        {
-                            return;
-                        }
-                        else
-                        if (status_ == "401") 
-                        {
-                            var typedBody_ = await ReadObjectResponseAsync<ProblemDetails>(response_, headers_, cancellationToken).ConfigureAwait(false);
-                            if (typedBody_.Object == null)
+                            var objectResponse_ = await ReadObjectResponseAsync<ProblemDetails>(response_, headers_, cancellationToken).ConfigureAwait(false);
+                            if (objectResponse_.Object == null)
                             {
-                                throw new ApiException("Response was null which was not expected.", (int)response_.StatusCode, typedBody_.Text, headers_, null);
+                                throw new ApiException("Response was null which was not expected.", status_, objectResponse_.Text, headers_, null);
                             }
-                            throw new ApiException<ProblemDetails>("Unauthorized", (int)response_.StatusCode, typedBody_.Text, headers_, typedBody_.Object, null);
+                            throw new ApiException<ProblemDetails>("Too many requests", status_, objectResponse_.Text, headers_, objectResponse_.Object, null);
                         }
                         else
-                        if (status_ == "403") 
+                        if (status_ == 500)
                         {
-                            var typedBody_ = await ReadObjectResponseAsync<ProblemDetails>(response_, headers_, cancellationToken).ConfigureAwait(false);
-                            if (typedBody_.Object == null)
-                            {
-                                throw new ApiException("Response was null which was not expected.", (int)response_.StatusCode, typedBody_.Text, headers_, null);
-                            }
-                            throw new ApiException<ProblemDetails>("Forbidden", (int)response_.StatusCode, typedBody_.Text, headers_, typedBody_.Object, null);
+                            var responseData_ = response_.Content == null ? string.Empty : await ReadAsStringAsync(response_.Content, cancellationToken).ConfigureAwait(false);
+                            throw new ApiException("Internal server error", status_, responseData_, headers_, null);
                         }
                         else
-                        if (status_ == "409") 
+                        if (status_ == 503)
                         {
-                            // A conflict is typed as CommonErrorResponse; the other 4xx branches
-                            // use ProblemDetails.
-                            var typedBody_ = await ReadObjectResponseAsync<CommonErrorResponse>(response_, headers_, cancellationToken).ConfigureAwait(false);
-                            if (typedBody_.Object == null)
-                            {
-                                throw new ApiException("Response was null which was not expected.", (int)response_.StatusCode, typedBody_.Text, headers_, null);
-                            }
-                            throw new ApiException<CommonErrorResponse>("Conflict", (int)response_.StatusCode, typedBody_.Text, headers_, typedBody_.Object, null);
+                            var responseData_ = response_.Content == null ? string.Empty : await ReadAsStringAsync(response_.Content, cancellationToken).ConfigureAwait(false);
+                            throw new ApiException("Service unavailable", status_, responseData_, headers_, null);
                         }
                         else
-                        if (status_ == "422") 
+                        if (status_ == 504)
                         {
-                            var typedBody_ = await ReadObjectResponseAsync<ProblemDetails>(response_, headers_, cancellationToken).ConfigureAwait(false);
-                            if (typedBody_.Object == null)
-                            {
-                                throw new ApiException("Response was null which was not expected.", (int)response_.StatusCode, typedBody_.Text, headers_, null);
-                            }
-                            throw new ApiException<ProblemDetails>("Unprocessable Content", (int)response_.StatusCode, typedBody_.Text, headers_, typedBody_.Object, null);
-                        }
-                        else
-                        if (status_ == "429") 
-                        {
-                            var typedBody_ = await ReadObjectResponseAsync<ProblemDetails>(response_, headers_, cancellationToken).ConfigureAwait(false);
-                            if (typedBody_.Object == null)
-                            {
-                                throw new ApiException("Response was null which was not expected.", (int)response_.StatusCode, typedBody_.Text, headers_, null);
-                            }
-                            throw new ApiException<ProblemDetails>("Too Many Requests", (int)response_.StatusCode, typedBody_.Text, headers_, typedBody_.Object, null);
-                        }
-                        else
-                        if (status_ == "500") 
-                        {
-                            var responseText_ = ( response_.Content == null ) ? string.Empty : await ReadAsStringAsync(response_.Content, cancellationToken).ConfigureAwait(false);
-                            throw new ApiException("Internal server error", (int)response_.StatusCode, responseText_, headers_, null);
-                        }
-                        else
-                        if (status_ == "503") 
-                        {
-                            var responseText_ = ( response_.Content == null ) ? string.Empty : await ReadAsStringAsync(response_.Content, cancellationToken).ConfigureAwait(false);
-                            throw new ApiException("Service unavailable", (int)response_.StatusCode, responseText_, headers_, null);
-                        }
-                        else
-                        if (status_ == "504") 
-                        {
-                            var responseText_ = ( response_.Content == null ) ? string.Empty : await ReadAsStringAsync(response_.Content, cancellationToken).ConfigureAwait(false);
-                            throw new ApiException("Gateway timeout", (int)response_.StatusCode, responseText_, headers_, null);
+                            var responseData_ = response_.Content == null ? string.Empty : await ReadAsStringAsync(response_.Content, cancellationToken).ConfigureAwait(false);
+                            throw new ApiException("Gateway timeout", status_, responseData_, headers_, null);
                         }
                         else
                         {
-                            // Here a missing body yields null text, unlike the empty string in the
-                            // 5xx branches above.
-                            var responseText_ = ( response_.Content == null ) ? null : await ReadAsStringAsync(response_.Content, cancellationToken).ConfigureAwait(false);
-                            throw new ApiException("The HTTP status code of the response was not expected (" + status_ + ").", (int)response_.StatusCode, responseText_, headers_, null);
+                            var responseData_ = response_.Content == null ? null : await ReadAsStringAsync(response_.Content, cancellationToken).ConfigureAwait(false);
+                            throw new ApiException("The HTTP status code of the response was not expected (" + status_ + ").", status_, responseData_, headers_, null);
                         }
                     }
                     finally
@@ -359,360 +172,639 @@ namespace Nortaro.Client
             }
         }
 
-        /// <summary>
-        /// Check if all consumption balances are configured correctly and come back to normal mode if necessary.
-        /// </summary>
-        /// <param name="isv_id">ISV ID</param>
-        /// <returns>Operation successful</returns>
-        /// <exception cref="Nortaro.Client.ApiException">A server side error occurred.</exception>
-        public virtual System.Threading.Tasks.Task ValidateConsumptionBalancesAsync(System.Guid isv_id)
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.AggressiveInlining)]
+        static private Task<string> ReadAsStringAsync(System.Net.Http.HttpContent content, System.Threading.CancellationToken cancellationToken)
         {
-            // Delegates with CancellationToken.None, so the caller cannot cancel this call.
-            return ValidateConsumptionBalancesAsync(isv_id, System.Threading.CancellationToken.None);
+            return content.ReadAsStringAsync();
         }
 
-        /// <summary>
-        /// Check if all consumption balances are configured correctly and come back to normal mode if necessary.
-        /// </summary>
-        /// <param name="isv_id">ISV ID</param>
-        /// <returns>Operation successful</returns>
-        /// <exception cref="Nortaro.Client.ApiException">A server side error occurred.</exception>
-        public virtual async System.Threading.Tasks.Task ValidateConsumptionBalancesAsync(System.Guid isv_id, System.Threading.CancellationToken cancellationToken)
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.AggressiveInlining)]
+        static private Task<Stream> ReadAsStreamAsync(System.Net.Http.HttpContent content, System.Threading.CancellationToken cancellationToken)
         {
-            // Shared client, never disposed by this method.
-            var client_ = _httpClient;
-            var disposeClient_ = false;
-            try
+            return content.ReadAsStreamAsync();
+        }
+
+        public bool ReadResponseAsString { get; set; }
+
+        protected virtual async Task<ObjectResponseResult<T>> ReadObjectResponseAsync<T>(HttpResponseMessage response, System.Collections.Generic.IReadOnlyDictionary<string, System.Collections.Generic.IEnumerable<string>> headers, System.Threading.CancellationToken cancellationToken)
+        {
+            if (response == null || response.Content == null)
             {
-                using (var request_ = new global::System.Net.Http.HttpRequestMessage())
+                return new ObjectResponseResult<T>(default(T), string.Empty);
+            }
+
+            if (ReadResponseAsString)
+            {
+                var responseText = await ReadAsStringAsync(response.Content, cancellationToken).ConfigureAwait(false);
+                try
                 {
-                    var content_ = new global::System.Net.Http.StringContent(
-                        string.Empty, global::System.Text.Encoding.UTF8, "application/json");
-
-                    request_.Content = content_;
-                    request_.Method = new global::System.Net.Http.HttpMethod("PUT");
-
-                    var urlBuilder_ = new global::System.Text.StringBuilder();
-                    if (!string.IsNullOrEmpty(_baseUrl)) urlBuilder_.Append(_baseUrl);
-                    // Operation Path: "api/v2/isv/{isv_id}/administration/consumptionbalance"
-                    urlBuilder_.Append("api/v2/isv/");
-                    urlBuilder_.Append(System.Uri.EscapeDataString(ConvertToString(isv_id, global::System.Globalization.CultureInfo.InvariantCulture)));
-                    urlBuilder_.Append("/administration/consumptionbalance");
-
-                    // The builder is handed to the hook before the URI is fixed, so additions to
-                    // the query or path made here take effect.
-                    await PrepareRequestAsync(client_, request_, urlBuilder_, cancellationToken).ConfigureAwait(false);
-
-                    var url_ = urlBuilder_.ToString();
-                    request_.RequestUri = new global::System.Uri(url_, global::System.UriKind.RelativeOrAbsolute);
-
-                    // Called after RequestUri is set; the URL string is final at this point.
-                    await PrepareRequestAsync(client_, request_, url_, cancellationToken).ConfigureAwait(false);
-
-                    // The response is streamed from the headers onward and is released only by the
-                    // finally block below.
-                    var response_ = await client_.SendAsync(request_, global::System.Net.Http.HttpCompletionOption.ResponseHeadersRead, cancellationToken).ConfigureAwait(false);
-                    var disposeResponse_ = true;
-                    try
+                    var typedBody = Newtonsoft.Json.JsonConvert.DeserializeObject<T>(responseText, JsonSerializerSettings);
+                    return new ObjectResponseResult<T>(typedBody, responseText);
+                }
+                catch (Newtonsoft.Json.JsonException exception)
+                {
+                    var message = "Could not deserialize the response body string as " + typeof(T).FullName + ".";
+                    throw new ApiException(message, (int)response.StatusCode, responseText, headers, exception);
+                }
+            }
+            else
+            {
+                try
+                {
+                    using (var responseStream = await ReadAsStreamAsync(response.Content, cancellationToken).ConfigureAwait(false))
+                    using (var streamReader = new System.IO.StreamReader(responseStream))
+                    using (var jsonTextReader = new Newtonsoft.Json.JsonTextReader(streamReader))
                     {
-                        var headers_ = new global::System.Collections.Generic.Dictionary<string, global::System.Collections.Generic.IEnumerable<string>>();
-                        foreach (var item_ in response_.Headers)
-                            headers_[item_.Key] = item_.Value;
-                        // Content headers replace same-named response headers in the merged
-                        // dictionary.
-                        if (response_.Content != null && response_.Content.Headers != null)
-                        {
-                            foreach (var item_ in response_.Content.Headers)
-                                headers_[item_.Key] = item_.Value;
-                        }
+                        var serializer = Newtonsoft.Json.JsonSerializer.Create(JsonSerializerSettings);
+                        var typedBody = serializer.Deserialize<T?>(jsonTextReader);
+                        return new ObjectResponseResult<T>(typedBody, string.Empty);
+                    }
+                }
+                catch (Newtonsoft.Json.JsonException exception)
+                {
+                    var message = "Could not deserialize the response body stream as " + typeof(T).FullName + ".";
+                    throw new ApiException(message, (int)response.StatusCode, string.Empty, headers, exception);
+                }
+            }
+        }
 
-                        // Sees every response, including error codes, before the body is read.
-                        await ProcessResponseAsync(client_, response_, cancellationToken).ConfigureAwait(false);
+        private string ConvertToString(object? value, System.Globalization.CultureInfo cultureInfo)
+        {
+            if (value == null)
+            {
+                return "";
+            }
 
-                        // Statuses are matched as strings, and only 200 is treated as success.
-                        var status_ = ((int)response_.StatusCode).ToString();
-                        if (status_ == "200") 
+            if (value is System.Enum)
+            {
+                string? name = System.Enum.GetName(value.GetType(), value);
+                if (name != null)
+                {
+                    FieldInfo? field = System.Reflection.IntrospectionExtensions.GetTypeInfo(value.GetType()).GetDeclaredField(name);
+                    if (field != null)
+                    {
+                        EnumMemberAttribute? customAttribute = System.Reflection.CustomAttributeExtensions.GetCustomAttribute(field, typeof(System.Runtime.Serialization.EnumMemberAttribute)) as EnumMemberAttribute;
+                        if (customAttribute != null)
                         {
-                            return;
-                        }
-                        else
-                        if (status_ == "401") 
-                        {
-                            var typedBody_ = await ReadObjectResponseAsync<ProblemDetails>(response_, headers_, cancellationToken).ConfigureAwait(false);
-                            if (typedBody_.Object == null)
+                            if (customAttribute.Value == null)
                             {
-                                throw new ApiException("Response was null which was not expected.", (int)response_.StatusCode, typedBody_.Text, headers_, null);
+                                return name;
                             }
-                            throw new ApiException<ProblemDetails>("Unauthorized", (int)response_.StatusCode, typedBody_.Text, headers_, typedBody_.Object, null);
-                        }
-                        else
-                        if (status_ == "403") 
-                        {
-                            var typedBody_ = await ReadObjectResponseAsync<ProblemDetails>(response_, headers_, cancellationToken).ConfigureAwait(false);
-                            if (typedBody_.Object == null)
-                            {
-                                throw new ApiException("Response was null which was not expected.", (int)response_.StatusCode, typedBody_.Text, headers_, null);
-                            }
-                            throw new ApiException<ProblemDetails>("Forbidden", (int)response_.StatusCode, typedBody_.Text, headers_, typedBody_.Object, null);
-                        }
-                        else
-                        if (status_ == "409") 
-                        {
-                            // A 409 body has a different type from the other client errors, so
-                            // callers need to catch ApiException<CommonErrorResponse>.
-                            var typedBody_ = await ReadObjectResponseAsync<CommonErrorResponse>(response_, headers_, cancellationToken).ConfigureAwait(false);
-                            if (typedBody_.Object == null)
-                            {
-                                throw new ApiException("Response was null which was not expected.", (int)response_.StatusCode, typedBody_.Text, headers_, null);
-                            }
-                            throw new ApiException<CommonErrorResponse>("Conflict", (int)response_.StatusCode, typedBody_.Text, headers_, typedBody_.Object, null);
-                        }
-                        else
-                        if (status_ == "422") 
-                        {
-                            var typedBody_ = await ReadObjectResponseAsync<ProblemDetails>(response_, headers_, cancellationToken).ConfigureAwait(false);
-                            if (typedBody_.Object == null)
-                            {
-                                throw new ApiException("Response was null which was not expected.", (int)response_.StatusCode, typedBody_.Text, headers_, null);
-                            }
-                            throw new ApiException<ProblemDetails>("Unprocessable Content", (int)response_.StatusCode, typedBody_.Text, headers_, typedBody_.Object, null);
-                        }
-                        else
-                        if (status_ == "429") 
-                        {
-                            var typedBody_ = await ReadObjectResponseAsync<ProblemDetails>(response_, headers_, cancellationToken).ConfigureAwait(false);
-                            if (typedBody_.Object == null)
-                            {
-                                throw new ApiException("Response was null which was not expected.", (int)response_.StatusCode, typedBody_.Text, headers_, null);
-                            }
-                            throw new ApiException<ProblemDetails>("Too Many Requests", (int)response_.StatusCode, typedBody_.Text, headers_, typedBody_.Object, null);
-                        }
-                        else
-                        if (status_ == "500") 
-                        {
-                            var responseText_ = ( response_.Content == null ) ? string.Empty : await ReadAsStringAsync(response_.Content, cancellationToken).ConfigureAwait(false);
-                            throw new ApiException("Internal server error", (int)response_.StatusCode, responseText_, headers_, null);
-                        }
-                        else
-                        if (status_ == "503") 
-                        {
-                            var responseText_ = ( response_.Content == null ) ? string.Empty : await ReadAsStringAsync(response_.Content, cancellationToken).ConfigureAwait(false);
-                            throw new ApiException("Service unavailable", (int)response_.StatusCode, responseText_, headers_, null);
-                        }
-                        else
-                        if (status_ == "504") 
-                        {
-                            var responseText_ = ( response_.Content == null ) ? string.Empty : await ReadAsStringAsync(response_.Content, cancellationToken).ConfigureAwait(false);
-                            throw new ApiException("Gateway timeout", (int)response_.StatusCode, responseText_, headers_, null);
-                        }
-                        else
-                        {
-                            // Null text when there is no content, in contrast to the empty string
-                            // in the 5xx branches.
-                            var responseText_ = ( response_.Content == null ) ? null : await ReadAsStringAsync(response_.Content, cancellationToken).ConfigureAwait(false);
-                            throw new ApiException("The HTTP status code of the response was not expected (" + status_ + ").", (int)response_.StatusCode, responseText_, headers_, null);
+
+                            return customAttribute.Value;
                         }
                     }
-                    finally
+
+                    string? text = System.Convert.ToString(System.Convert.ChangeType(value, System.Enum.GetUnderlyingType(value.GetType()), cultureInfo));
+                    if (text != null)
                     {
-                        if (disposeResponse_)
-                            response_.Dispose();
+                        return text;
+                    }
+
+                    return string.Empty;
+                }
+            }
+            else
+            {
+                if (value is bool)
+                {
+                    return System.Convert.ToString((bool)value, cultureInfo).ToLowerInvariant();
+                }
+
+                if (value is byte[])
+                {
+                    return System.Convert.ToBase64String((byte[])value);
+                }
+
+                if (value is string[])
+                {
+                    return string.Join(",", (string[])value);
+                }
+
+                if (value.GetType().IsArray)
+                {
+                    Array array = (Array)value;
+                    string[] valueTexts = new string[array.Length];
+                    for (int i = 0; i < array.Length; i++)
+                    {
+                        valueTexts[i] = ConvertToString(array.GetValue(i), cultureInfo);
+                    }
+
+                    return string.Join(",", valueTexts);
+                }
+            }
+
+            string? result = System.Convert.ToString(value, cultureInfo);
+            if (result != null)
+            {
+                return result;
+            }
+
+            return "";
+        }
+
+        public ApiProxiesV2(string baseUrl, string provisioningKey)
+        {
+            BaseUrl = baseUrl;
+
+            var handler = new HttpClientHandler
+            {
+                UseDefaultCredentials = true,
+                ServerCertificateCustomValidationCallback = (message, cert, chain, error) =>
+                {
+                    if (_checkHttpsCertificate)
+                    {
+                        _checkHttpsCertificate = false;
+                        _httpsChainOfTrustInfos = new List<CertificateInfoDto>(chain.ChainOfTrustInfos());
+                    }
+
+                    return error == System.Net.Security.SslPolicyErrors.None;
+                }
+            };
+
+            _openSessionRequests = new ConcurrentDictionary<HttpRequestMessage, (byte[] requestMessage, DateTime timestamp)>();
+            _nonces = new ConcurrentDictionary<HttpRequestMessage, (byte[] nonce, DateTime timestamp)>();
+            _lastNoncesEvaluationTimestamp = DateTime.UtcNow;
+
+            var assembly = Assembly.GetAssembly(this.GetType());
+            var assemblyName = assembly?.GetName();
+            _httpClient = new HttpClient(handler);
+            _httpClient.DefaultRequestHeaders.UserAgent.Add(new ProductInfoHeaderValue(assemblyName?.Name ?? "Nortaro.Client", assemblyName?.Version.ToString() ?? "2.1"));
+            _httpClient.DefaultRequestHeaders.Add(provisioningKeyHeader, provisioningKey);
+
+            _settings = new System.Lazy<Newtonsoft.Json.JsonSerializerSettings>(CreateSerializerSettings);
+        }
+
+        private static async Task PrepareRequestAsync(HttpClient client, HttpRequestMessage request, System.Text.StringBuilder builder, System.Threading.CancellationToken token)
+        {
+            await Task.CompletedTask;
+        }
+
+        private async Task PrepareRequestAsync(HttpClient client, HttpRequestMessage request, string url, System.Threading.CancellationToken token)
+        {
+            AddNonce(request);
+
+            if (_dataStorageStrategy == null)
+            {
+                return;
+            }
+            if (HttpMethod.Post != request.Method)
+            {
+                return;
+            }
+            string[] splittedUrl = url.Split('/');
+            if ("provisioning" == splittedUrl[splittedUrl.Length - 3] && "session" == splittedUrl[splittedUrl.Length - 2] && "open" == splittedUrl[splittedUrl.Length - 1])
+            {
+                _openSessionRequests[request] = (await request.Content.ReadAsByteArrayAsync(), DateTime.UtcNow);
+            }
+        }
+
+        private async Task ProcessResponseAsync(HttpClient client, HttpResponseMessage response, System.Threading.CancellationToken token)
+        {
+            // test signature of response
+            if (!await IsSignatureValid(response))
+            {
+                throw new Exception("The signature value is not valid!");
+            }
+
+            // verify signed nonce
+            if (HttpStatusCode.OK == response.StatusCode || HttpStatusCode.Conflict == response.StatusCode)
+            {
+                VerifySignedNonce(response);
+            }
+
+            if (HttpStatusCode.OK != response.StatusCode)
+            {
+                return;
+            }
+
+            // temp store
+            if (_dataStorageStrategy == null)
+            {
+                return;
+            }
+            if (HttpMethod.Post == response.RequestMessage.Method)
+            {
+                string[] splittedUri = response.RequestMessage.RequestUri.GetComponents(UriComponents.Path, UriFormat.Unescaped).Split('/');
+                if ("provisioning" == splittedUri[splittedUri.Length - 2])
+                {
+                    if ("heartbeats" == splittedUri[splittedUri.Length - 1] || "activations" == splittedUri[splittedUri.Length - 1])
+                    {
+                        try
+                        {
+                            byte[] responseBytes = await response.Content.ReadAsByteArrayAsync();
+                            IEnumerable<string> signatureIeS;
+                            response.Headers.TryGetValues("x-nortaro-signature", out signatureIeS);
+
+                            DataStorageStrategy.WriteLicenseInfo(responseBytes, signatureIeS.First<string>());
+                        }
+                        catch (Exception)
+                        {
+                        }
+
+                        return;
+                    }
+                }
+                if ("provisioning" == splittedUri[splittedUri.Length - 3] && "session" == splittedUri[splittedUri.Length - 2])
+                {
+                    if ("open" == splittedUri[splittedUri.Length - 1])
+                    {
+                        try
+                        {
+                            _openSessionRequests.TryGetValue(response.RequestMessage, out var rawSessionRequest);
+                            var rawSessionResponse = await response.Content.ReadAsByteArrayAsync();
+                            IEnumerable<string> signatureIeS;
+                            response.Headers.TryGetValues("x-nortaro-signature", out signatureIeS);
+
+                            var sessionDataBuilder = new StringBuilder();
+                            sessionDataBuilder.Append(Convert.ToBase64String(rawSessionRequest.requestMessage));
+                            sessionDataBuilder.Append('.');
+                            sessionDataBuilder.Append(Convert.ToBase64String(rawSessionResponse));
+                            sessionDataBuilder.Append('.');
+                            sessionDataBuilder.Append(signatureIeS.First<string>());
+                            DataStorageStrategy.WriteSessionData(sessionDataBuilder.ToString());
+                            _openSessionRequests.Remove(response.RequestMessage);
+                        }
+                        catch (Exception)
+                        {
+                        }
+                        finally
+                        {
+                            TimeSpan span = TimeSpan.FromMinutes(5);
+                            DateTime utcNow = DateTime.UtcNow;
+
+                            foreach (var kvp in _openSessionRequests.Where(s => utcNow - s.Value.timestamp > span).ToArray())
+                            {
+                                _openSessionRequests.Remove(kvp);
+                            }
+                        }
+                    }
+                    if ("close" == splittedUri[splittedUri.Length - 1])
+                    {
+                        try
+                        {
+                            DataStorageStrategy.RemoveSessionData();
+                        }
+                        catch (Exception)
+                        {
+                        }
                     }
                 }
             }
-            finally
+
+            return;
+        }
+
+        public void SetSignatureValidationMode(int signatureValidationMode)
+        {
+            _signatureValidationMode = signatureValidationMode;
+        }
+
+        public void SetDataStorageStrategy(ITemporaryOfflineDataStorageStrategy strategy)
+        {
+            _dataStorageStrategy = strategy;
+        }
+
+        public ITemporaryOfflineDataStorageStrategy? DataStorageStrategy
+        {
+            get { return _dataStorageStrategy; }
+        }
+
+        public void SetSignaturePublicKey(RSA signaturePublicKeyRsa)
+        {
+            _signaturePublicKeyRsa?.Dispose();
+            _signaturePublicKeyRsa = signaturePublicKeyRsa;
+        }
+
+        public void SetSignatureSymmetricKey(string symmetricEncryptionKey)
+        {
+            _symmetricEncryptionKey = symmetricEncryptionKey;
+        }
+
+        public void SetProvisioningKey(string provisioningKey)
+        {
+            RemoveAllAuthorizationHeaders();
+            _httpClient.DefaultRequestHeaders.Add(provisioningKeyHeader, provisioningKey);
+        }
+
+        public void SetAdminKey(string adminKey)
+        {
+            RemoveAllAuthorizationHeaders();
+            _httpClient.DefaultRequestHeaders.Add(adminKeyHeader, adminKey);
+        }
+
+        public void SetBearer(string bearer)
+        {
+            RemoveAllAuthorizationHeaders();
+            _httpClient.DefaultRequestHeaders.Add(authorizationHeader, bearer);
+        }
+
+        public void SetLastModifiedById(string? lastModifiedById)
+        {
+            _httpClient.DefaultRequestHeaders.Remove(lastModifiedByHeader);
+            if (!string.IsNullOrEmpty(lastModifiedById))
             {
-                if (disposeClient_)
-                    client_.Dispose();
+                _httpClient.DefaultRequestHeaders.Add(lastModifiedByHeader, lastModifiedById);
             }
         }
 
-        /// <param name="isv_id">ISV ID</param>
-        /// <param name="product_id">Product ID</param>
-        /// <returns>Operation successful</returns>
-        /// <exception cref="Nortaro.Client.ApiException">A server side error occurred.</exception>
-        public virtual System.Threading.Tasks.Task ValidateAssignmentsByProductIdAsync(System.Guid isv_id, System.Guid product_id, ValidateAssignmentsDto aDto)
+        public void SetHttpClientTimeout(TimeSpan timeout)
         {
-            // Uses CancellationToken.None. aDto is still checked for null in the overload it
-            // calls.
-            return ValidateAssignmentsByProductIdAsync(isv_id, product_id, aDto, System.Threading.CancellationToken.None);
+            _httpClient.Timeout = timeout;
         }
 
-        /// <param name="isv_id">ISV ID</param>
-        /// <param name="product_id">Product ID</param>
-        /// <returns>Operation successful</returns>
-        /// <exception cref="Nortaro.Client.ApiException">A server side error occurred.</exception>
-        public virtual async System.Threading.Tasks.Task ValidateAssignmentsByProductIdAsync(System.Guid isv_id, System.Guid product_id, ValidateAssignmentsDto aDto, System.Threading.CancellationToken cancellationToken)
+        public void SetCheckHttpsCertificate(bool check)
         {
-            // The null check runs before any request is built, so a null DTO throws
-            // ArgumentNullException and nothing is sent.
-            if (aDto == null)
-                throw new System.ArgumentNullException("aDto");
+            _checkHttpsCertificate = check;
+        }
 
-            var client_ = _httpClient;
-            var disposeClient_ = false;
+        public IEnumerable<CertificateInfoDto>? HttpsChainOfTrust
+        {
+            get
+            {
+                return _httpsChainOfTrustInfos;
+            }
+        }
+
+        public bool IsFileSignatureValid(XmlDocument licenseXml)
+        {
+            SignedXml signedXml = new SignedXml(licenseXml);
+            XmlNodeList nodeList = licenseXml.GetElementsByTagName("Signature");
+            signedXml.LoadXml((XmlElement)nodeList[0]);
+
+            return signedXml.CheckSignature(_signaturePublicKeyRsa);
+        }
+
+        public ApiResponse<LicenseInfoDto> GetOfflineLicense()
+        {
+            if (DataStorageStrategy == null)
+            {
+                return new ApiResponse<LicenseInfoDto>()
+                {
+                    StatusCode = 400,
+                    Result = default(LicenseInfoDto),
+                    Message = "Data storage strategy is not configured."
+                };
+            }
+
+            (byte[]? licenseInfo, string? signature) = DataStorageStrategy.ReadLicenseInfo();
+            if (licenseInfo == null || signature == null)
+            {
+                return new ApiResponse<LicenseInfoDto>()
+                {
+                    StatusCode = 400,
+                    Result = default(LicenseInfoDto),
+                    Message = "No offline license info available."
+                };
+            }
+
+            bool signatureValid = false;
+            switch (_signatureValidationMode)
+            {
+                case 1:
+                    signatureValid = IsSignatureSymmetricKeyValid(licenseInfo, signature);
+                    break;
+
+                case 2:
+                    byte[] signatureBytes = Convert.FromBase64String(signature);
+                    signatureValid = IsSignatureAsymmetricKeyValid(licenseInfo, signatureBytes);
+                    break;
+            }
+
+            if (!signatureValid)
+            {
+                return new ApiResponse<LicenseInfoDto>()
+                {
+                    StatusCode = 409,
+                    Error = new ErrorResultObjects()
+                    {
+                        Id = 20000,
+                        Message = "Signature validation for offline license info failed.",
+                        Help = string.Empty,
+                    },
+                    Result = default(LicenseInfoDto),
+                };
+            }
+
+            var licenseInfoDto = (LicenseInfoDto?)JsonConvert.DeserializeObject((System.Text.Encoding.UTF8.GetString(licenseInfo)), typeof(LicenseInfoDto))!;
+            return new ApiResponse<LicenseInfoDto>()
+            {
+                StatusCode = 200,
+                Result = licenseInfoDto,
+                Message = "",
+            };
+        }
+
+        public bool TryGetSessionStatus(out SessionRequestDto sessionRequest, out SessionStatusDto sessionStatus)
+        {
+            sessionRequest = null;
+            sessionStatus = null;
+
+            if (DataStorageStrategy == null)
+            {
+                return false;
+            }
+
+            string sessionData = DataStorageStrategy.ReadSessionData();
+            if (sessionData == null)
+            {
+                return false;
+            }
+
+            var splittedSessionData = sessionData.Split('.');
+            if (3 != splittedSessionData.Length)
+            {
+                return false;
+            }
+
             try
             {
-                using (var request_ = new global::System.Net.Http.HttpRequestMessage())
+                byte[] rawSessionRequest = Convert.FromBase64String(splittedSessionData[0]);
+                byte[] rawSessionStatus = Convert.FromBase64String(splittedSessionData[1]);
+                switch (_signatureValidationMode)
                 {
-                    // The DTO is serialized with the shared JsonSerializerSettings, so naming and
-                    // null handling follow those settings rather than Newtonsoft defaults.
-                    var json_ = Newtonsoft.Json.JsonConvert.SerializeObject(aDto, JsonSerializerSettings);
-                    var content_ = new global::System.Net.Http.StringContent(json_);
-                    // StringContent starts with a text/plain content type; this line replaces it
-                    // with application/json. The parsed value carries no charset parameter,
-                    // although the string is encoded as UTF-8.
-                    content_.Headers.ContentType = global::System.Net.Http.Headers.MediaTypeHeaderValue.Parse("application/json");
+                    case 1:
+                        {
+                            string signature = splittedSessionData[2];
+                            if (!IsSignatureSymmetricKeyValid(rawSessionStatus, signature))
+                            {
+                                return false;
+                            }
+                        }
+                        break;
 
-                    request_.Content = content_;
-                    request_.Method = new global::System.Net.Http.HttpMethod("PUT");
+                    case 2:
+                        {
+                            byte[] signatureBytes = Convert.FromBase64String(splittedSessionData[2]);
+                            if (!IsSignatureAsymmetricKeyValid(rawSessionStatus, signatureBytes))
+                            {
+                                return false;
+                            }
+                        }
+                        break;
+                }
 
-                    var urlBuilder_ = new global::System.Text.StringBuilder();
-                    if (!string.IsNullOrEmpty(_baseUrl)) urlBuilder_.Append(_baseUrl);
-                    // Operation Path: "api/v2/isv/{isv_id}/administration/product/{product_id}/autounassign"
-                    urlBuilder_.Append("api/v2/isv/");
-                    // Both ids are formatted with the invariant culture and escaped, so each one
-                    // stays a single path segment.
-                    urlBuilder_.Append(System.Uri.EscapeDataString(ConvertToString(isv_id, global::System.Globalization.CultureInfo.InvariantCulture)));
-                    urlBuilder_.Append("/administration/product/");
-                    urlBuilder_.Append(System.Uri.EscapeDataString(ConvertToString(product_id, global::System.Globalization.CultureInfo.InvariantCulture)));
-                    urlBuilder_.Append("/autounassign");
+                sessionRequest = (SessionRequestDto)JsonConvert.DeserializeObject(Encoding.UTF8.GetString(rawSessionRequest), typeof(SessionRequestDto))!;
+                sessionStatus = (SessionStatusDto)JsonConvert.DeserializeObject(Encoding.UTF8.GetString(rawSessionStatus), typeof(SessionStatusDto))!;
+                return true;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
 
-                    // The builder hook runs before the URI exists, so it can still change the
-                    // path, which contains both ids.
-                    await PrepareRequestAsync(client_, request_, urlBuilder_, cancellationToken).ConfigureAwait(false);
+        public System.Net.Http.Headers.HttpRequestHeaders DefaultRequestHeaders { get { return _httpClient.DefaultRequestHeaders; } }
 
-                    var url_ = urlBuilder_.ToString();
-                    request_.RequestUri = new global::System.Uri(url_, global::System.UriKind.RelativeOrAbsolute);
+        #region Signature Validation        
+        private async Task<bool> IsSignatureValid(HttpResponseMessage response)
+        {
+            if (0 == _signatureValidationMode)
+            {
+                return true;
+            }
 
-                    // The final URL string, after both ids and the suffix have been appended and
-                    // RequestUri has been assigned.
-                    await PrepareRequestAsync(client_, request_, url_, cancellationToken).ConfigureAwait(false);
+            if (HttpStatusCode.OK != response.StatusCode && HttpStatusCode.Conflict != response.StatusCode)
+            {
+                return true;
+            }
 
-                    // The body stays open until a branch reads it or the finally block disposes
-                    // the response.
-                    var response_ = await client_.SendAsync(request_, global::System.Net.Http.HttpCompletionOption.ResponseHeadersRead, cancellationToken).ConfigureAwait(false);
-                    var disposeResponse_ = true;
-                    try
+            byte[] responseByteArray = await response.Content.ReadAsByteArrayAsync();
+            if (1 == _signatureValidationMode)
+            {
+                return IsSignatureSymmetricKeyValid(responseByteArray, response);
+            }
+
+            if (2 == _signatureValidationMode)
+            {
+                return IsSignatureAsymmetricKeyValid(responseByteArray, response);
+            }
+
+            return true;
+        }
+
+        private bool IsSignatureSymmetricKeyValid(byte[] responseStream, HttpResponseMessage response)
+        {
+            string signature = response.Headers.GetValues(this._nortaroSignatureHeader).FirstOrDefault<string>();
+            if (string.IsNullOrEmpty(signature))
+            {
+                return false;
+            }
+
+            return IsSignatureSymmetricKeyValid(responseStream, signature);
+        }
+
+        private bool IsSignatureSymmetricKeyValid(byte[] responseStream, string signature)
+        {
+            byte[] key = Encoding.UTF8.GetBytes(_symmetricEncryptionKey);
+            string hash = BitConverter.ToString(new HMACSHA256 { Key = key }.ComputeHash(responseStream)).Replace("-", "");
+            return signature.Equals(hash);
+        }
+
+        private bool IsSignatureAsymmetricKeyValid(byte[] responseByteArray, HttpResponseMessage response)
+        {
+            string signature = response.Headers.GetValues(this._nortaroSignatureHeader).First<string>();
+            byte[] signatureByteArray = Convert.FromBase64String(signature);
+
+            return IsSignatureAsymmetricKeyValid(responseByteArray, signatureByteArray);
+        }
+
+        private bool IsSignatureAsymmetricKeyValid(byte[] responseByteArray, byte[] signature)
+        {
+            if (this._signaturePublicKeyRsa != null)
+            {
+                return this._signaturePublicKeyRsa.VerifyData(responseByteArray, signature, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
+            }
+
+            throw new ArgumentException("No public key set for signature validation.");
+        }
+        #endregion
+
+        #region Nonce
+        private void AddNonce(HttpRequestMessage request)
+        {
+            if (0 == _signatureValidationMode)
+            {
+                return;
+            }
+
+            var nonceByteArray = Guid.NewGuid().ToByteArray();
+            request.Headers.Add(_nonceHeader, Convert.ToBase64String(nonceByteArray));
+            _nonces[request] = (nonceByteArray, DateTime.UtcNow);
+        }
+
+        private void VerifySignedNonce(HttpResponseMessage response)
+        {
+            if (0 == _signatureValidationMode)
+            {
+                return;
+            }
+
+            if (!_nonces.TryGetValue(response.RequestMessage, out (byte[] nonce, DateTime timestamp) nonceEntry))
+            {
+                return;
+            }
+
+            var responseValid = false;
+            var errorsInNonceSignatureValidation = string.Empty;
+            try
+            {
+                if (response.Headers.TryGetValues(_nonceSignatureHeader, out var values))
+                {
+                    if (1 == _signatureValidationMode) // symmetric
                     {
-                        var headers_ = new global::System.Collections.Generic.Dictionary<string, global::System.Collections.Generic.IEnumerable<string>>();
-                        foreach (var item_ in response_.Headers)
-                            headers_[item_.Key] = item_.Value;
-                        // Content headers take precedence over response headers with the same key.
-                        if (response_.Content != null && response_.Content.Headers != null)
-                        {
-                            foreach (var item_ in response_.Content.Headers)
-                                headers_[item_.Key] = item_.Value;
-                        }
-
-                        // Runs before the status check, for success and error responses alike.
-                        await ProcessResponseAsync(client_, response_, cancellationToken).ConfigureAwait(false);
-
-                        var status_ = ((int)response_.StatusCode).ToString();
-                        // Only a 200 status returns without throwing.
-                        if (status_ == "200") 
-                        {
-                            return;
-                        }
-                        else
-                        if (status_ == "401") 
-                        {
-                            var typedBody_ = await ReadObjectResponseAsync<ProblemDetails>(response_, headers_, cancellationToken).ConfigureAwait(false);
-                            if (typedBody_.Object == null)
-                            {
-                                throw new ApiException("Response was null which was not expected.", (int)response_.StatusCode, typedBody_.Text, headers_, null);
-                            }
-                            throw new ApiException<ProblemDetails>("Unauthorized", (int)response_.StatusCode, typedBody_.Text, headers_, typedBody_.Object, null);
-                        }
-                        else
-                        if (status_ == "403") 
-                        {
-                            var typedBody_ = await ReadObjectResponseAsync<ProblemDetails>(response_, headers_, cancellationToken).ConfigureAwait(false);
-                            if (typedBody_.Object == null)
-                            {
-                                throw new ApiException("Response was null which was not expected.", (int)response_.StatusCode, typedBody_.Text, headers_, null);
-                            }
-                            throw new ApiException<ProblemDetails>("Forbidden", (int)response_.StatusCode, typedBody_.Text, headers_, typedBody_.Object, null);
-                        }
-                        else
-                        if (status_ == "409") 
-                        {
-                            // A 409 here is also typed as CommonErrorResponse, not ProblemDetails.
-                            var typedBody_ = await ReadObjectResponseAsync<CommonErrorResponse>(response_, headers_, cancellationToken).ConfigureAwait(false);
-                            if (typedBody_.Object == null)
-                            {
-                                throw new ApiException("Response was null which was not expected.", (int)response_.StatusCode, typedBody_.Text, headers_, null);
-                            }
-                            throw new ApiException<CommonErrorResponse>("Conflict", (int)response_.StatusCode, typedBody_.Text, headers_, typedBody_.Object, null);
-                        }
-                        else
-                        if (status_ == "422") 
-                        {
-                            var typedBody_ = await ReadObjectResponseAsync<ProblemDetails>(response_, headers_, cancellationToken).ConfigureAwait(false);
-                            if (typedBody_.Object == null)
-                            {
-                                throw new ApiException("Response was null which was not expected.", (int)response_.StatusCode, typedBody_.Text, headers_, null);
-                            }
-                            throw new ApiException<ProblemDetails>("Unprocessable Content", (int)response_.StatusCode, typedBody_.Text, headers_, typedBody_.Object, null);
-                        }
-                        else
-                        if (status_ == "429") 
-                        {
-                            var typedBody_ = await ReadObjectResponseAsync<ProblemDetails>(response_, headers_, cancellationToken).ConfigureAwait(false);
-                            if (typedBody_.Object == null)
-                            {
-                                throw new ApiException("Response was null which was not expected.", (int)response_.StatusCode, typedBody_.Text, headers_, null);
-                            }
-                            throw new ApiException<ProblemDetails>("Too Many Requests", (int)response_.StatusCode, typedBody_.Text, headers_, typedBody_.Object, null);
-                        }
-                        else
-                        if (status_ == "500") 
-                        {
-                            var responseText_ = ( response_.Content == null ) ? string.Empty : await ReadAsStringAsync(response_.Content, cancellationToken).ConfigureAwait(false);
-                            throw new ApiException("Internal server error", (int)response_.StatusCode, responseText_, headers_, null);
-                        }
-                        else
-                        if (status_ == "503") 
-                        {
-                            var responseText_ = ( response_.Content == null ) ? string.Empty : await ReadAsStringAsync(response_.Content, cancellationToken).ConfigureAwait(false);
-                            throw new ApiException("Service unavailable", (int)response_.StatusCode, responseText_, headers_, null);
-                        }
-                        else
-                        if (status_ == "504") 
-                        {
-                            var responseText_ = ( response_.Content == null ) ? string.Empty : await ReadAsStringAsync(response_.Content, cancellationToken).ConfigureAwait(false);
-                            throw new ApiException("Gateway timeout", (int)response_.StatusCode, responseText_, headers_, null);
-                        }
-                        else
-                        {
-                            // A missing body gives null text here, and an empty string in the 5xx
-                            // branches.
-                            var responseText_ = ( response_.Content == null ) ? null : await ReadAsStringAsync(response_.Content, cancellationToken).ConfigureAwait(false);
-                            throw new ApiException("The HTTP status code of the response was not expected (" + status_ + ").", (int)response_.StatusCode, responseText_, headers_, null);
-                        }
+                        var nonceSignatureBase64 = values.First<string>();
+                        responseValid = IsSignatureSymmetricKeyValid(nonceEntry.nonce, nonceSignatureBase64);
                     }
-                    finally
+                    else if (2 == _signatureValidationMode) // asymmetric
                     {
-                        if (disposeResponse_)
-                            response_.Dispose();
+                        var nonceSignatureBase64 = values.First<string>();
+                        byte[] nonceSignature = Convert.FromBase64String(nonceSignatureBase64);
+                        responseValid = IsSignatureAsymmetricKeyValid(nonceEntry.nonce, nonceSignature);
+                    }
+
+                    if (!responseValid)
+                    {
+                        errorsInNonceSignatureValidation = $"The nonce signature value is not valid!";
                     }
                 }
+                else
+                {
+                    responseValid = false;
+                    errorsInNonceSignatureValidation = $"Nonce signature header is missing.";
+                }
+            }
+            catch (Exception e)
+            {
+                responseValid = false;
+                errorsInNonceSignatureValidation = $"Exception during nonce signature validation: {e.Message}";
             }
             finally
             {
-                // Never true, so the shared client survives this call.
-                if (disposeClient_)
-                    client_.Dispose();
+                _nonces.Remove(response.RequestMessage);
+
+                // timebased validation
+                TimeSpan timeSpan = DateTime.UtcNow - _lastNoncesEvaluationTimestamp;
+                if (TimeSpan.FromMinutes(5) < timeSpan)
+                {
+                    TimeSpan span = TimeSpan.FromMinutes(10);
+                    DateTime utcNow = DateTime.UtcNow;
+
+                    foreach (var kvp in _nonces.Where(s => utcNow - s.Value.timestamp > span).ToArray())
+                    {
+                        _nonces.Remove(kvp);
+                    }
+
+                    _lastNoncesEvaluationTimestamp = DateTime.UtcNow;
+                }
+
+                if (!responseValid)
+                {
+                    throw new Exception(errorsInNonceSignatureValidation);
+                }
             }
         }
 
-        /// <param name="isv_id">ISV ID</param>
-        /// <returns>Operation successful</returns>
-        /// <exception cref="Nortaro.Client.ApiException">A server side error occurred.</exception>
-        public virtual System.Threading.Tasks.Task<MigrateDatabaseInfoDto> MigrateDatabaseAsync(System.Guid isv_id)
-        {
-            // Passes CancellationToken.None, so this call cannot be cancelled by the caller.
-            return MigrateDatabaseAsync(isv_id, System.Threading.CancellationToken.None);
-        }
+        #endregion
     }
 }
