@@ -195,46 +195,46 @@ namespace InstallerUI.ViewModel
                     if (this.Install_ProductType!= "fem_design_student_product")
                     {
                         // Cultures without a matching key keep the English download page key.
-                        string ulr_key = BurnBundle_Install_ProductURLDownloadPages_EN;
+                        string url_key = BurnBundle_Install_ProductURLDownloadPages_EN;
                         if (Install_ProductCulture.Equals(langIdHu, StringComparison.OrdinalIgnoreCase))
                         {
-                            ulr_key = BurnBundle_Install_ProductURLDownloadPages_HU;
+                            url_key = BurnBundle_Install_ProductURLDownloadPages_HU;
                         }
                         else
                         {
                             if (Install_ProductCulture.Equals(langIdPl, StringComparison.OrdinalIgnoreCase))
                             {
-                                ulr_key = BurnBundle_Install_ProductURLDownloadPages_PL;
+                                url_key = BurnBundle_Install_ProductURLDownloadPages_PL;
                             }
                             else
                             {
                                 if (Install_ProductCulture.Equals(langIdFr, StringComparison.OrdinalIgnoreCase))
                                 {
-                                    ulr_key = BurnBundle_Install_ProductURLDownloadPages_FR;
+                                    url_key = BurnBundle_Install_ProductURLDownloadPages_FR;
                                 }
                                 else
                                 {
                                     if (Install_ProductCulture.Equals(langIdNl, StringComparison.OrdinalIgnoreCase))
                                     {
-                                        ulr_key = BurnBundle_Install_ProductURLDownloadPages_NL;
+                                        url_key = BurnBundle_Install_ProductURLDownloadPages_NL;
                                     }
                                     else
                                     {
                                         if (Install_ProductCulture.Equals(langIdFi, StringComparison.OrdinalIgnoreCase))
                                         {
-                                            ulr_key = BurnBundle_Install_ProductURLDownloadPages_FI;
+                                            url_key = BurnBundle_Install_ProductURLDownloadPages_FI;
                                         }
                                         else
                                         {
                                             if (Install_ProductCulture.Equals(langIdDa, StringComparison.OrdinalIgnoreCase))
                                             {
-                                                ulr_key = BurnBundle_Install_ProductURLDownloadPages_DA;
+                                                url_key = BurnBundle_Install_ProductURLDownloadPages_DA;
                                             }
                                             else
                                             {
                                                 if (Install_ProductCulture.Equals(langIdDe, StringComparison.OrdinalIgnoreCase))
                                                 {
-                                                    ulr_key = BurnBundle_Install_ProductURLDownloadPages_DE;
+                                                    url_key = BurnBundle_Install_ProductURLDownloadPages_DE;
                                                 }
                                             }
 
@@ -244,7 +244,7 @@ namespace InstallerUI.ViewModel
                             }
 
                         }
-                        LaunchUrl(interactionService.GetBurnVariable(ulr_key));
+                        LaunchUrl(interactionService.GetBurnVariable(url_key));
                     }
                     else
                     {
@@ -267,46 +267,46 @@ namespace InstallerUI.ViewModel
                 {
                     // This uses the same culture-to-key mapping as the download link, and
                     // unmatched cultures use the English guide.
-                    string ulr_key = BurnBundle_Install_ProductURLNewFeaturesGuide_EN;
+                    string url_key = BurnBundle_Install_ProductURLNewFeaturesGuide_EN;
                     if (Install_ProductCulture.Equals(langIdHu, StringComparison.OrdinalIgnoreCase))
                     {
-                        ulr_key = BurnBundle_Install_ProductURLNewFeaturesGuide_HU;
+                        url_key = BurnBundle_Install_ProductURLNewFeaturesGuide_HU;
                     }
                     else
                     {
                         if (Install_ProductCulture.Equals(langIdPl, StringComparison.OrdinalIgnoreCase))
                         {
-                            ulr_key = BurnBundle_Install_ProductURLNewFeaturesGuide_PL;
+                            url_key = BurnBundle_Install_ProductURLNewFeaturesGuide_PL;
                         }
                         else
                         {
                             if (Install_ProductCulture.Equals(langIdFr, StringComparison.OrdinalIgnoreCase))
                             {
-                                ulr_key = BurnBundle_Install_ProductURLNewFeaturesGuide_FR;
+                                url_key = BurnBundle_Install_ProductURLNewFeaturesGuide_FR;
                             }
                             else
                             {
                                 if (Install_ProductCulture.Equals(langIdNl, StringComparison.OrdinalIgnoreCase))
                                 {
-                                    ulr_key = BurnBundle_Install_ProductURLNewFeaturesGuide_NL;
+                                    url_key = BurnBundle_Install_ProductURLNewFeaturesGuide_NL;
                                 }
                                 else
                                 {
                                     if (Install_ProductCulture.Equals(langIdFi, StringComparison.OrdinalIgnoreCase))
                                     {
-                                        ulr_key = BurnBundle_Install_ProductURLNewFeaturesGuide_FI;
+                                        url_key = BurnBundle_Install_ProductURLNewFeaturesGuide_FI;
                                     }
                                     else
                                     {
                                         if (Install_ProductCulture.Equals(langIdDa  , StringComparison.OrdinalIgnoreCase))
                                         {
-                                            ulr_key = BurnBundle_Install_ProductURLNewFeaturesGuide_DA;
+                                            url_key = BurnBundle_Install_ProductURLNewFeaturesGuide_DA;
                                         }
                                         else
                                         {
                                             if (Install_ProductCulture.Equals(langIdDe, StringComparison.OrdinalIgnoreCase))
                                             {
-                                                ulr_key = BurnBundle_Install_ProductURLNewFeaturesGuide_DE;
+                                                url_key = BurnBundle_Install_ProductURLNewFeaturesGuide_DE;
                                             }
                                         }
                                     }
@@ -316,7 +316,7 @@ namespace InstallerUI.ViewModel
 
                     }
 
-                    this.LaunchUrl(interactionService.GetBurnVariable(ulr_key));
+                    this.LaunchUrl(interactionService.GetBurnVariable(url_key));
                 }
             );
 
