@@ -1377,7 +1377,7 @@ namespace InstallerUI.ViewModel
 
         
 
-        #region -Laucn
+        #region -Launch
 
         /// <summary>
         /// UseShellExecute opens the target with its default handler, so URLs and file paths both
