@@ -1094,12 +1094,11 @@ namespace InstallerUI.ViewModel
 
                 if (Display.Full == bootstrapper.Command.Display || Display.Passive == bootstrapper.Command.Display)
                 {
-                    MessageBoxResult r = MessageBoxResult.None;
                     interactionService.RunOnUIThread(() =>
                     {
                         var title_ = LabelTitleMessageSet(2);
                         Status = InstallationStatus.WaitingForReboot;
-                        r = MessageBox.Show(interactionService.GetMainWindow(), title_, "FEM-Design", MessageBoxButton.OK, MessageBoxImage.Hand);
+                        MessageBox.Show(interactionService.GetMainWindow(), title_, "FEM-Design", MessageBoxButton.OK, MessageBoxImage.Hand);
                     });
                 }
             }
@@ -1131,11 +1130,10 @@ namespace InstallerUI.ViewModel
                         this.LogEvent(message_);
                         if (Display.Full == bootstrapper.Command.Display)
                         {
-                            MessageBoxResult r = MessageBoxResult.None;
                             interactionService.RunOnUIThread(() =>
                             {
                                 string message_1 = interactionService.GetResourceString("lang_id_msgStatus32") + " " + Version?.ToString();
-                                r = MessageBox.Show(interactionService.GetMainWindow(), message_1, "FEM-Design", MessageBoxButton.OK, MessageBoxImage.Hand);
+                                MessageBox.Show(interactionService.GetMainWindow(), message_1, "FEM-Design", MessageBoxButton.OK, MessageBoxImage.Hand);
                             });
                         }
                         else
