@@ -648,13 +648,12 @@ namespace InstallerUI.ViewModel
                     {
                         this.LogEvent("## RESTART NEED! TO CONTINUE RESTART THE COMPUTER!");
 
-                        InstallationStatus status_2 = InstallationStatus.WaitingForReboot;
-                        this.StatusValue = status_2; // REMOVING RAISE PROPERTY CHANGE FOR APP SILENCE CLOSE
+                        this.StatusValue = InstallationStatus.WaitingForReboot; // REMOVING RAISE PROPERTY CHANGE FOR APP SILENCE CLOSE
                         string message_ = interactionService.GetResourceString("lang_id_msgStatus31");
 
                         interactionService.RunOnUIThread(() =>
                         {
-                            this.Status = status_2;
+                            this.Status = InstallationStatus.WaitingForReboot;
                             interactionService.RunOnUIThread(() =>
                             {
                                 MessageBox.Show(interactionService.GetMainWindow(), message_, "FEM-Design", MessageBoxButton.OK, MessageBoxImage.Hand);
