@@ -1416,11 +1416,8 @@ namespace InstallerUI.ViewModel
             try
             {
                 this.LogEvent("launch app: " + path + args);
-                System.Diagnostics.ProcessStartInfo processInfo;
-                System.Diagnostics.Process process;
-
-                processInfo = new System.Diagnostics.ProcessStartInfo(path, args);
-                process = System.Diagnostics.Process.Start(processInfo);
+                System.Diagnostics.ProcessStartInfo processInfo = new System.Diagnostics.ProcessStartInfo(path, args);
+                System.Diagnostics.Process.Start(processInfo);
                 this.LogEvent("launch app: SUCCEEDED" + path + args);
             }
             catch
