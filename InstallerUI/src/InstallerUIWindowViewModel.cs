@@ -1538,7 +1538,7 @@ namespace InstallerUI.ViewModel
         /// </summary>
         public static bool Option2Bool(string value)
         {
-            return value == "1" ? true : false;
+            return value == "1";
         }
 
 
