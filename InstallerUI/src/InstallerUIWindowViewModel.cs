@@ -1558,55 +1558,55 @@ namespace InstallerUI.ViewModel
             get { return Install_ProductCultureValue; }
             set
             {
-                string d = langIdEn;
+                string culture = langIdEn;
 
                 if(IsCulturePublished(value))
                 {
                     if (value.Equals(langIdEn, StringComparison.OrdinalIgnoreCase))
                     {
-                        d = langIdEn;
+                        culture = langIdEn;
                     }
                     else
                     {
                         if (value.Equals(langIdHu, StringComparison.OrdinalIgnoreCase))
                         {
-                            d = langIdHu;
+                            culture = langIdHu;
                         }
                         else
                         {
                             if (value.Equals(langIdPl, StringComparison.OrdinalIgnoreCase))
                             {
-                                d = langIdPl;
+                                culture = langIdPl;
                             }
                             else
                             {
                                 if (value.Equals(langIdFr, StringComparison.OrdinalIgnoreCase))
                                 {
-                                    d = langIdFr;
+                                    culture = langIdFr;
                                 }
                                 else
                                 {
                                     if (value.Equals(langIdNl, StringComparison.OrdinalIgnoreCase))
                                     {
-                                        d = langIdNl;
+                                        culture = langIdNl;
                                     }
                                     else
                                     {
                                         if (value.Equals(langIdFi, StringComparison.OrdinalIgnoreCase))
                                         {
-                                            d = langIdFi;
+                                            culture = langIdFi;
                                         }
                                         else
                                         {
                                             if (value.Equals(langIdDa, StringComparison.OrdinalIgnoreCase))
                                             {
-                                                d = langIdDa;
+                                                culture = langIdDa;
                                             }
                                             else
                                             {
                                                 if (value.Equals(langIdDe, StringComparison.OrdinalIgnoreCase))
                                                 {
-                                                    d = langIdDe;
+                                                    culture = langIdDe;
                                                 }
                                             }
                                         }
@@ -1620,16 +1620,16 @@ namespace InstallerUI.ViewModel
 
                 // The notification name is the Burn variable name, which equals this property's
                 // name, so bindings on Install_ProductCulture still update.
-                this.SetProperty(ref Install_ProductCultureValue, d, BurnBundle_Install_ProductCulture);
-                interactionService.SetBurnVariable(BurnBundle_Install_ProductCulture, d);
+                this.SetProperty(ref Install_ProductCultureValue, culture, BurnBundle_Install_ProductCulture);
+                interactionService.SetBurnVariable(BurnBundle_Install_ProductCulture, culture);
 
-                if(d== langIdEn)
+                if(culture== langIdEn)
                 {
                     interactionService.SetBurnVariable(BurnBundle_Install_ProductCultureMST, "");
                 }
                 else
                 {
-                    interactionService.SetBurnVariable(BurnBundle_Install_ProductCultureMST, ":" + d + ".mst");
+                    interactionService.SetBurnVariable(BurnBundle_Install_ProductCultureMST, ":" + culture + ".mst");
                 }
             }
         }
