@@ -2202,9 +2202,9 @@ namespace InstallerUI.ViewModel
             set
             {
                 
-                string t = value;
+                string path = value;
 
-                if (t.Contains("[ProgramFiles64Folder]"))
+                if (path.Contains("[ProgramFiles64Folder]"))
                 {
                     var programFilesfolder = Environment.GetEnvironmentVariable("ProgramW6432");
 
@@ -2217,13 +2217,13 @@ namespace InstallerUI.ViewModel
                     {
                         programFilesfolder += Path.DirectorySeparatorChar;
                         LogEvent("SWAP MACRO: [ProgramFiles64Folder] TO: " + programFilesfolder);
-                        t = t.Replace("[ProgramFiles64Folder]", programFilesfolder);
+                        path = path.Replace("[ProgramFiles64Folder]", programFilesfolder);
                     }
 
                 }
 
-                this.SetProperty(ref this.TextBoxFolderPathValue, t);
-                interactionService.SetBurnVariable(BurnBundleInstallDirectoryVariable, t);
+                this.SetProperty(ref this.TextBoxFolderPathValue, path);
+                interactionService.SetBurnVariable(BurnBundleInstallDirectoryVariable, path);
             }
         }
 
