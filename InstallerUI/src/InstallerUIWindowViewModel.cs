@@ -195,46 +195,46 @@ namespace InstallerUI.ViewModel
                     if (this.Install_ProductType!= "fem_design_student_product")
                     {
                         // Cultures without a matching key keep the English download page key.
-                        string ulr_key = BurnBundle_Install_ProductURLDownloadPages_EN;
+                        string url_key = BurnBundle_Install_ProductURLDownloadPages_EN;
                         if (Install_ProductCulture.Equals(langIdHu, StringComparison.OrdinalIgnoreCase))
                         {
-                            ulr_key = BurnBundle_Install_ProductURLDownloadPages_HU;
+                            url_key = BurnBundle_Install_ProductURLDownloadPages_HU;
                         }
                         else
                         {
                             if (Install_ProductCulture.Equals(langIdPl, StringComparison.OrdinalIgnoreCase))
                             {
-                                ulr_key = BurnBundle_Install_ProductURLDownloadPages_PL;
+                                url_key = BurnBundle_Install_ProductURLDownloadPages_PL;
                             }
                             else
                             {
                                 if (Install_ProductCulture.Equals(langIdFr, StringComparison.OrdinalIgnoreCase))
                                 {
-                                    ulr_key = BurnBundle_Install_ProductURLDownloadPages_FR;
+                                    url_key = BurnBundle_Install_ProductURLDownloadPages_FR;
                                 }
                                 else
                                 {
                                     if (Install_ProductCulture.Equals(langIdNl, StringComparison.OrdinalIgnoreCase))
                                     {
-                                        ulr_key = BurnBundle_Install_ProductURLDownloadPages_NL;
+                                        url_key = BurnBundle_Install_ProductURLDownloadPages_NL;
                                     }
                                     else
                                     {
                                         if (Install_ProductCulture.Equals(langIdFi, StringComparison.OrdinalIgnoreCase))
                                         {
-                                            ulr_key = BurnBundle_Install_ProductURLDownloadPages_FI;
+                                            url_key = BurnBundle_Install_ProductURLDownloadPages_FI;
                                         }
                                         else
                                         {
                                             if (Install_ProductCulture.Equals(langIdDa, StringComparison.OrdinalIgnoreCase))
                                             {
-                                                ulr_key = BurnBundle_Install_ProductURLDownloadPages_DA;
+                                                url_key = BurnBundle_Install_ProductURLDownloadPages_DA;
                                             }
                                             else
                                             {
                                                 if (Install_ProductCulture.Equals(langIdDe, StringComparison.OrdinalIgnoreCase))
                                                 {
-                                                    ulr_key = BurnBundle_Install_ProductURLDownloadPages_DE;
+                                                    url_key = BurnBundle_Install_ProductURLDownloadPages_DE;
                                                 }
                                             }
 
@@ -244,7 +244,7 @@ namespace InstallerUI.ViewModel
                             }
 
                         }
-                        LaunchUrl(interactionService.GetBurnVariable(ulr_key));
+                        LaunchUrl(interactionService.GetBurnVariable(url_key));
                     }
                     else
                     {
@@ -267,46 +267,46 @@ namespace InstallerUI.ViewModel
                 {
                     // This uses the same culture-to-key mapping as the download link, and
                     // unmatched cultures use the English guide.
-                    string ulr_key = BurnBundle_Install_ProductURLNewFeaturesGuide_EN;
+                    string url_key = BurnBundle_Install_ProductURLNewFeaturesGuide_EN;
                     if (Install_ProductCulture.Equals(langIdHu, StringComparison.OrdinalIgnoreCase))
                     {
-                        ulr_key = BurnBundle_Install_ProductURLNewFeaturesGuide_HU;
+                        url_key = BurnBundle_Install_ProductURLNewFeaturesGuide_HU;
                     }
                     else
                     {
                         if (Install_ProductCulture.Equals(langIdPl, StringComparison.OrdinalIgnoreCase))
                         {
-                            ulr_key = BurnBundle_Install_ProductURLNewFeaturesGuide_PL;
+                            url_key = BurnBundle_Install_ProductURLNewFeaturesGuide_PL;
                         }
                         else
                         {
                             if (Install_ProductCulture.Equals(langIdFr, StringComparison.OrdinalIgnoreCase))
                             {
-                                ulr_key = BurnBundle_Install_ProductURLNewFeaturesGuide_FR;
+                                url_key = BurnBundle_Install_ProductURLNewFeaturesGuide_FR;
                             }
                             else
                             {
                                 if (Install_ProductCulture.Equals(langIdNl, StringComparison.OrdinalIgnoreCase))
                                 {
-                                    ulr_key = BurnBundle_Install_ProductURLNewFeaturesGuide_NL;
+                                    url_key = BurnBundle_Install_ProductURLNewFeaturesGuide_NL;
                                 }
                                 else
                                 {
                                     if (Install_ProductCulture.Equals(langIdFi, StringComparison.OrdinalIgnoreCase))
                                     {
-                                        ulr_key = BurnBundle_Install_ProductURLNewFeaturesGuide_FI;
+                                        url_key = BurnBundle_Install_ProductURLNewFeaturesGuide_FI;
                                     }
                                     else
                                     {
                                         if (Install_ProductCulture.Equals(langIdDa  , StringComparison.OrdinalIgnoreCase))
                                         {
-                                            ulr_key = BurnBundle_Install_ProductURLNewFeaturesGuide_DA;
+                                            url_key = BurnBundle_Install_ProductURLNewFeaturesGuide_DA;
                                         }
                                         else
                                         {
                                             if (Install_ProductCulture.Equals(langIdDe, StringComparison.OrdinalIgnoreCase))
                                             {
-                                                ulr_key = BurnBundle_Install_ProductURLNewFeaturesGuide_DE;
+                                                url_key = BurnBundle_Install_ProductURLNewFeaturesGuide_DE;
                                             }
                                         }
                                     }
@@ -316,7 +316,7 @@ namespace InstallerUI.ViewModel
 
                     }
 
-                    this.LaunchUrl(interactionService.GetBurnVariable(ulr_key));
+                    this.LaunchUrl(interactionService.GetBurnVariable(url_key));
                 }
             );
 
@@ -648,13 +648,12 @@ namespace InstallerUI.ViewModel
                     {
                         this.LogEvent("## RESTART NEED! TO CONTINUE RESTART THE COMPUTER!");
 
-                        InstallationStatus status_2 = InstallationStatus.WaitingForReboot;
-                        this.StatusValue = status_2; // REMOVING RAISE PROPERTY CHANGE FOR APP SILENCE CLOSE
+                        this.StatusValue = InstallationStatus.WaitingForReboot; // REMOVING RAISE PROPERTY CHANGE FOR APP SILENCE CLOSE
                         string message_ = interactionService.GetResourceString("lang_id_msgStatus31");
 
                         interactionService.RunOnUIThread(() =>
                         {
-                            this.Status = status_2;
+                            this.Status = InstallationStatus.WaitingForReboot;
                             interactionService.RunOnUIThread(() =>
                             {
                                 MessageBox.Show(interactionService.GetMainWindow(), message_, "FEM-Design", MessageBoxButton.OK, MessageBoxImage.Hand);
@@ -1094,12 +1093,11 @@ namespace InstallerUI.ViewModel
 
                 if (Display.Full == bootstrapper.Command.Display || Display.Passive == bootstrapper.Command.Display)
                 {
-                    MessageBoxResult r = MessageBoxResult.None;
                     interactionService.RunOnUIThread(() =>
                     {
                         var title_ = LabelTitleMessageSet(2);
                         Status = InstallationStatus.WaitingForReboot;
-                        r = MessageBox.Show(interactionService.GetMainWindow(), title_, "FEM-Design", MessageBoxButton.OK, MessageBoxImage.Hand);
+                        MessageBox.Show(interactionService.GetMainWindow(), title_, "FEM-Design", MessageBoxButton.OK, MessageBoxImage.Hand);
                     });
                 }
             }
@@ -1131,11 +1129,10 @@ namespace InstallerUI.ViewModel
                         this.LogEvent(message_);
                         if (Display.Full == bootstrapper.Command.Display)
                         {
-                            MessageBoxResult r = MessageBoxResult.None;
                             interactionService.RunOnUIThread(() =>
                             {
                                 string message_1 = interactionService.GetResourceString("lang_id_msgStatus32") + " " + Version?.ToString();
-                                r = MessageBox.Show(interactionService.GetMainWindow(), message_1, "FEM-Design", MessageBoxButton.OK, MessageBoxImage.Hand);
+                                MessageBox.Show(interactionService.GetMainWindow(), message_1, "FEM-Design", MessageBoxButton.OK, MessageBoxImage.Hand);
                             });
                         }
                         else
@@ -1377,7 +1374,7 @@ namespace InstallerUI.ViewModel
 
         
 
-        #region -Laucn
+        #region -Launch
 
         /// <summary>
         /// UseShellExecute opens the target with its default handler, so URLs and file paths both
@@ -1419,11 +1416,8 @@ namespace InstallerUI.ViewModel
             try
             {
                 this.LogEvent("launch app: " + path + args);
-                System.Diagnostics.ProcessStartInfo processInfo;
-                System.Diagnostics.Process process;
-
-                processInfo = new System.Diagnostics.ProcessStartInfo(path, args);
-                process = System.Diagnostics.Process.Start(processInfo);
+                System.Diagnostics.ProcessStartInfo processInfo = new System.Diagnostics.ProcessStartInfo(path, args);
+                System.Diagnostics.Process.Start(processInfo);
                 this.LogEvent("launch app: SUCCEEDED" + path + args);
             }
             catch
@@ -1544,7 +1538,7 @@ namespace InstallerUI.ViewModel
         /// </summary>
         public static bool Option2Bool(string value)
         {
-            return value == "1" ? true : false;
+            return value == "1";
         }
 
 
@@ -1564,55 +1558,55 @@ namespace InstallerUI.ViewModel
             get { return Install_ProductCultureValue; }
             set
             {
-                string d = langIdEn;
+                string culture = langIdEn;
 
                 if(IsCulturePublished(value))
                 {
                     if (value.Equals(langIdEn, StringComparison.OrdinalIgnoreCase))
                     {
-                        d = langIdEn;
+                        culture = langIdEn;
                     }
                     else
                     {
                         if (value.Equals(langIdHu, StringComparison.OrdinalIgnoreCase))
                         {
-                            d = langIdHu;
+                            culture = langIdHu;
                         }
                         else
                         {
                             if (value.Equals(langIdPl, StringComparison.OrdinalIgnoreCase))
                             {
-                                d = langIdPl;
+                                culture = langIdPl;
                             }
                             else
                             {
                                 if (value.Equals(langIdFr, StringComparison.OrdinalIgnoreCase))
                                 {
-                                    d = langIdFr;
+                                    culture = langIdFr;
                                 }
                                 else
                                 {
                                     if (value.Equals(langIdNl, StringComparison.OrdinalIgnoreCase))
                                     {
-                                        d = langIdNl;
+                                        culture = langIdNl;
                                     }
                                     else
                                     {
                                         if (value.Equals(langIdFi, StringComparison.OrdinalIgnoreCase))
                                         {
-                                            d = langIdFi;
+                                            culture = langIdFi;
                                         }
                                         else
                                         {
                                             if (value.Equals(langIdDa, StringComparison.OrdinalIgnoreCase))
                                             {
-                                                d = langIdDa;
+                                                culture = langIdDa;
                                             }
                                             else
                                             {
                                                 if (value.Equals(langIdDe, StringComparison.OrdinalIgnoreCase))
                                                 {
-                                                    d = langIdDe;
+                                                    culture = langIdDe;
                                                 }
                                             }
                                         }
@@ -1626,16 +1620,16 @@ namespace InstallerUI.ViewModel
 
                 // The notification name is the Burn variable name, which equals this property's
                 // name, so bindings on Install_ProductCulture still update.
-                this.SetProperty(ref Install_ProductCultureValue, d, BurnBundle_Install_ProductCulture);
-                interactionService.SetBurnVariable(BurnBundle_Install_ProductCulture, d);
+                this.SetProperty(ref Install_ProductCultureValue, culture, BurnBundle_Install_ProductCulture);
+                interactionService.SetBurnVariable(BurnBundle_Install_ProductCulture, culture);
 
-                if(d== langIdEn)
+                if(culture== langIdEn)
                 {
                     interactionService.SetBurnVariable(BurnBundle_Install_ProductCultureMST, "");
                 }
                 else
                 {
-                    interactionService.SetBurnVariable(BurnBundle_Install_ProductCultureMST, ":" + d + ".mst");
+                    interactionService.SetBurnVariable(BurnBundle_Install_ProductCultureMST, ":" + culture + ".mst");
                 }
             }
         }
@@ -2208,9 +2202,9 @@ namespace InstallerUI.ViewModel
             set
             {
                 
-                string t = value;
+                string path = value;
 
-                if (t.Contains("[ProgramFiles64Folder]"))
+                if (path.Contains("[ProgramFiles64Folder]"))
                 {
                     var programFilesfolder = Environment.GetEnvironmentVariable("ProgramW6432");
 
@@ -2223,13 +2217,13 @@ namespace InstallerUI.ViewModel
                     {
                         programFilesfolder += Path.DirectorySeparatorChar;
                         LogEvent("SWAP MACRO: [ProgramFiles64Folder] TO: " + programFilesfolder);
-                        t = t.Replace("[ProgramFiles64Folder]", programFilesfolder);
+                        path = path.Replace("[ProgramFiles64Folder]", programFilesfolder);
                     }
 
                 }
 
-                this.SetProperty(ref this.TextBoxFolderPathValue, t);
-                interactionService.SetBurnVariable(BurnBundleInstallDirectoryVariable, t);
+                this.SetProperty(ref this.TextBoxFolderPathValue, path);
+                interactionService.SetBurnVariable(BurnBundleInstallDirectoryVariable, path);
             }
         }
 
