@@ -77,7 +77,7 @@ namespace LicenseSystemLibrary.Desktop.Services
             {
                 try
                 {
-                    var rollbackResult = await _nortaroClient.RollbackConsumptionHeartbeatAsync(
+                    await _nortaroClient.RollbackConsumptionHeartbeatAsync(
                         new ConsumptionTransactionDto
                         {
                             Limitation_id = consumption.LimitationId,

@@ -304,7 +304,6 @@ namespace LicenseSystemLibrary.Desktop.Services
 
             var response = await _nortaroClient.AddHeartbeatAsync(addHeartbeat);
 
-            var statusCode = response.StatusCode;
             return response.Result;
         }
     }
